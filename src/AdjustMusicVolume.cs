@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class AdjustMusicVolume : MonoBehaviour
+{
+    public AudioSource music;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        // GetFloat returns 0 when the key was never saved, so on a first run the music starts
+        // muted.
+        music.volume = PlayerPrefs.GetFloat("Music Volume");
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+
+    /// <summary>
+    /// Public so a menu can reapply the saved value straight after it changes.
+    /// </summary>
+    public void adjustMenuMusic()
+    {
+        music.volume = PlayerPrefs.GetFloat("Music Volume");
+    }
+}
