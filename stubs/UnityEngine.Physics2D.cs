@@ -1,0 +1,211 @@
+// Stand-in for Unity's 2D physics, plain: bodies move by their velocity each frame (no gravity), colliders are
+// boxes and circles that scale with their transform, trigger messages go to both objects, non-trigger colliders
+// stop a dynamic body from moving into them, and the queries the scripts use (Raycast, OverlapBoxAll) honour
+// layer masks. Written from the game's calls.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
+    public enum ForceMode2D { Force, Impulse }
+
+    public class Rigidbody2D : Component
+    {
+        public Vector2 velocity { get; set; }
+        public float angularVelocity { get; set; }
+        public float mass { get; set; } = 1;
+        public float drag { get; set; }
+        public float gravityScale { get; set; }
+        public RigidbodyType2D bodyType { get; set; }
+        public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
+        public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
+        public void MovePosition(Vector2 p) => position = p;
+
+        /// <summary>Force acts over one physics step of fixedDeltaTime; Impulse changes velocity at once.</summary>
+        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
+            velocity += force / mass * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1);
+    }
+
+    public abstract class Collider2D : Behaviour
+    {
+        static int next;
+        internal readonly int id = ++next;
+        public bool isTrigger { get; set; }
+        public Vector2 offset { get; set; }
+        public Rigidbody2D attachedRigidbody => GetComponent<Rigidbody2D>();
+        public abstract Bounds bounds { get; }
+        public bool OverlapPoint(Vector2 p) => Physics2D.Overlaps(this, new Bounds(p, Vector3.zero));
+    }
+
+    public class BoxCollider2D : Collider2D
+    {
+        public Vector2 size { get; set; } = Vector2.one;
+        public override Bounds bounds
+        {
+            get
+            {
+                Vector2 h = size / 2, min = new Vector2(float.MaxValue, float.MaxValue), max = -min;
+                foreach (var (sx, sy) in new[] { (-1, -1), (-1, 1), (1, -1), (1, 1) })
+                {
+                    Vector2 p = transform.TransformPoint(offset + new Vector2(h.x * sx, h.y * sy));
+                    min = new Vector2(Mathf.Min(min.x, p.x), Mathf.Min(min.y, p.y));
+                    max = new Vector2(Mathf.Max(max.x, p.x), Mathf.Max(max.y, p.y));
+                }
+                return new Bounds((min + max) / 2, max - min);
+            }
+        }
+    }
+
+    public class CircleCollider2D : Collider2D
+    {
+        public float radius { get; set; } = 0.5f;
+        internal float worldRadius { get { var s = transform.lossyScale; return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y)); } }
+        public override Bounds bounds => new Bounds(transform.TransformPoint(offset), Vector3.one * 2 * worldRadius);
+    }
+
+    public struct RaycastHit2D
+    {
+        public Collider2D collider;
+        public Vector2 point;
+        public float distance;
+        public Transform transform => collider != null ? collider.transform : null;
+        public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
+    }
+
+    public struct LayerMask
+    {
+        static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
+        public int value;
+        public static implicit operator int(LayerMask m) => m.value;
+        public static implicit operator LayerMask(int v) => new LayerMask { value = v };
+
+        /// <summary>Layer names the project uses get the next free index on first use.</summary>
+        public static int NameToLayer(string name)
+        {
+            int i = names.IndexOf(name);
+            if (i < 0) { names.Add(name); i = names.Count - 1; }
+            return i;
+        }
+        public static string LayerToName(int layer) => layer < names.Count ? names[layer] : "";
+        public static int GetMask(params string[] layerNames) => layerNames.Aggregate(0, (m, n) => m | 1 << NameToLayer(n));
+    }
+
+    public static class Physics2D
+    {
+        public const int DefaultRaycastLayers = ~(1 << 2);
+        static HashSet<(Collider2D a, Collider2D b)> touching = new HashSet<(Collider2D, Collider2D)>();
+
+        internal static void Reset() => touching.Clear();
+
+        static List<Collider2D> Colliders(int layerMask = -1) => Engine.objects
+            .Where(g => g.activeInHierarchy && (layerMask & 1 << g.layer) != 0)
+            .SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
+
+        internal static bool Overlaps(Collider2D c, Bounds box)
+        {
+            if (c is CircleCollider2D circle)
+            {
+                Vector2 centre = circle.bounds.center, min = box.min, max = box.max;
+                var closest = new Vector2(Mathf.Clamp(centre.x, min.x, max.x), Mathf.Clamp(centre.y, min.y, max.y));
+                return (closest - centre).magnitude <= circle.worldRadius;
+            }
+            return c.bounds.Intersects(box);
+        }
+
+        static bool Overlap(Collider2D a, Collider2D b)
+        {
+            if (a is CircleCollider2D ca && b is CircleCollider2D cb)
+                return Vector2.Distance(ca.bounds.center, cb.bounds.center) <= ca.worldRadius + cb.worldRadius;
+            return a is CircleCollider2D ? Overlaps(a, b.bounds) : Overlaps(b, a.bounds);
+        }
+
+        /// <summary>A zero direction hits a collider that holds the origin; otherwise the nearest box along the ray.</summary>
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
+        {
+            var best = new RaycastHit2D { distance = float.MaxValue };
+            foreach (var c in Colliders(layerMask))
+            {
+                Bounds b = c.bounds;
+                float enter = 0, exit = distance;
+                if (direction == Vector2.zero)
+                {
+                    if (!c.OverlapPoint(origin)) continue;
+                }
+                else
+                {
+                    Vector2 d = direction.normalized;
+                    bool miss = false;
+                    foreach (var (o, v, lo, hi) in new[] { (origin.x, d.x, b.min.x, b.max.x), (origin.y, d.y, b.min.y, b.max.y) })
+                    {
+                        if (Mathf.Abs(v) < 1e-7f) { miss |= o < lo || o > hi; continue; }
+                        float t1 = (lo - o) / v, t2 = (hi - o) / v;
+                        enter = Mathf.Max(enter, Mathf.Min(t1, t2));
+                        exit = Mathf.Min(exit, Mathf.Max(t1, t2));
+                    }
+                    if (miss || enter > exit) continue;
+                }
+                if (enter < best.distance) best = new RaycastHit2D { collider = c, distance = enter, point = origin + direction.normalized * enter };
+            }
+            return best.collider == null ? default : best;
+        }
+
+        public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask = DefaultRaycastLayers)
+        {
+            var box = new Bounds(point, size);
+            return Colliders(layerMask).Where(c => Overlaps(c, box)).ToArray();
+        }
+
+        /// <summary>One physics step of Time.deltaTime: moves bodies, then sends trigger Enter/Stay/Exit.</summary>
+        internal static void Simulate()
+        {
+            float dt = Time.deltaTime;
+            var all = Colliders();
+            foreach (var body in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList())
+            {
+                if (body.bodyType == RigidbodyType2D.Static) continue;
+                if (body.drag > 0) body.velocity *= 1 / (1 + body.drag * dt);
+                if (body.angularVelocity != 0) body.transform.Rotate(0, 0, body.angularVelocity * dt);
+                Vector2 step = body.velocity * dt;
+                if (step == Vector2.zero) continue;
+                var solid = body.bodyType == RigidbodyType2D.Dynamic ? all.Where(c => c.gameObject == body.gameObject && !c.isTrigger).ToList() : new List<Collider2D>();
+                var walls = all.Where(c => c.gameObject != body.gameObject && !c.isTrigger).ToList();
+                var already = walls.Where(w => solid.Any(s => Overlap(s, w))).ToList();
+                Vector3 start = body.transform.position;
+                body.transform.position = start + new Vector3(step.x, 0, 0);
+                if (walls.Any(w => !already.Contains(w) && solid.Any(s => Overlap(s, w))))
+                {
+                    body.transform.position = start;
+                    body.velocity = new Vector2(0, body.velocity.y);
+                }
+                Vector3 mid = body.transform.position;
+                body.transform.position = mid + new Vector3(0, step.y, 0);
+                if (walls.Any(w => !already.Contains(w) && solid.Any(s => Overlap(s, w))))
+                {
+                    body.transform.position = mid;
+                    body.velocity = new Vector2(body.velocity.x, 0);
+                }
+            }
+
+            var now = new HashSet<(Collider2D a, Collider2D b)>();
+            for (int i = 0; i < all.Count; i++)
+                for (int j = i + 1; j < all.Count; j++)
+                {
+                    Collider2D a = all[i], b = all[j];
+                    if (a.gameObject == b.gameObject || !(a.isTrigger || b.isTrigger) || !Overlap(a, b)) continue;
+                    now.Add(a.id < b.id ? (a, b) : (b, a));
+                }
+            var before = touching;
+            touching = now;
+            foreach (var pair in now) Message(pair, before.Contains(pair) ? "OnTriggerStay2D" : "OnTriggerEnter2D");
+            foreach (var pair in before.Where(p => !now.Contains(p))) Message(pair, "OnTriggerExit2D");
+        }
+
+        static void Message((Collider2D a, Collider2D b) pair, string message)
+        {
+            if (pair.a.gameObject.activeInHierarchy) Engine.Send(pair.a.gameObject, message, pair.b);
+            if (pair.b.gameObject.activeInHierarchy) Engine.Send(pair.b.gameObject, message, pair.a);
+        }
+    }
+}
