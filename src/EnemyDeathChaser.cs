@@ -41,7 +41,7 @@ public class EnemyDeathChaser : MonoBehaviour {
     private void OnTriggerEnter2D(Collider2D collision) {
         // The stored wave number keeps one wave from speeding it up twice, and waves count only
         // once it is inside the playfield.
-        if (collision.gameObject.name == "Wave(Clone)" && GetComponent<LockEnemyInPlayfield>().enteredPlayfield
+        if (collision.gameObject.tag == "Wave" && GetComponent<LockEnemyInPlayfield>().enteredPlayfield
                 && GetComponent<NumberOfLastWave>().lastWaveToHit != collision.GetComponent<AssignWaveNumber>().waveNumber) {
             GetComponent<NumberOfLastWave>().lastWaveToHit = collision.GetComponent<AssignWaveNumber>().waveNumber;
             speed += SPEED_INCRIMENT;

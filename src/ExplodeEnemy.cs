@@ -97,13 +97,16 @@ public class ExplodeEnemy : MonoBehaviour {
             //resets their death chaser timer (so they don't just wander off into the badlands)
             gameManager.GetComponent<LevelTimer>().resetDeathChaserTimer = true;
             
+            ActiviateAchievements();
+            GameObject.FindGameObjectWithTag("AudioManager").GetComponent<PlayEnemyExplosionSound>().playSound = true;
+
             // Destroying the object right away means one explosion can set this off only once.
             Destroy(gameObject);
         }
     }
 
     /// <summary>
-    /// Nothing here calls this; kinds that match no name report nothing.
+    /// Called when this object explodes; kinds that match no name report nothing.
     /// </summary>
     private void ActiviateAchievements()
     {

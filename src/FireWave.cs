@@ -71,7 +71,7 @@ public class FireWave : MonoBehaviour
                     DeactivateAxis();
                     upLeft = true;
                 }
-                else if (temp.x > -MAX_DIRECTION && temp.x < -MIN_DIRECTION && temp.y < -MIN_DIRECTION || temp.y < MAX_DIRECTION && temp.y > MIN_DIRECTION && temp.x < -MIN_DIRECTION)
+                else if (temp.x > -MAX_DIRECTION && temp.x < -MIN_DIRECTION && temp.y > MIN_DIRECTION || temp.y < MAX_DIRECTION && temp.y > MIN_DIRECTION && temp.x < -MIN_DIRECTION)
                 {
                     DeactivateAxis();
                     downLeft = true;

@@ -65,7 +65,7 @@ public class GameOverManagment : MonoBehaviour
             if (GetComponent<PointsManager>().totalPoints > lastHighScore)
             {
                 highscoreText.text = "NEW HIGH SCORE!";
-                newHighScore = false;
+                newHighScore = true;
             }
             else
             {
