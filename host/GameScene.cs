@@ -25,7 +25,9 @@ public static class GameScene
         Text submitLabel = Label("SubmitLabel");
         Text submittingLabel = Label("SubmittingLabel");
         Label("OutOfBoomLabel");
-        Make("BombMeter", "BombMeter", 0, 0, true, 0, 6.5f).AddComponent<BombMeterManager>().transform.localScale = new Vector3(4, 0.3f, 1);
+        GameObject bombMeter = Make("BombMeter", "BombMeter", 0, 0, true, 0, 6.5f);
+        bombMeter.transform.localScale = new Vector3(4, 0.3f, 1);
+        bombMeter.AddComponent<BombMeterManager>();
 
         // The arena: thick walls around the playfield, the zone to fart in, and the layouts SpawnEnemy switches.
         Make("LeftBoundry", "Boundry", 8, 30, false, -16.8f, 0);
@@ -128,7 +130,9 @@ public static class GameScene
         mineDropper.GetComponent<EnemyMineDropper>().mine = mine;
         GameObject wanderThenChase = Enemy<EnemyWanderThenChase>();
         wanderThenChase.GetComponent<EnemyWanderThenChase>().shell = shell;
+        // Roamers come in from off screen.
         GameObject roamer = Enemy<EnemyRoamer>("Roamer");
+        roamer.GetComponent<MoveEnemyIntoArena>().movingToPlayfield = true;
         roamer.AddComponent<ManageRoamerAlpha>();
         roamer.AddComponent<DestroyRoamerOffscreen>();
 

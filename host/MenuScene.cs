@@ -108,6 +108,9 @@ public static class MenuScene
         boards.closeText = Label("CloseText", "CLOSE", leaderboards);
         boards.scoreTable = Label("ScoreTable", "", leaderboards).gameObject;
 
+        // The Steam leaderboard test: uploads its fixed score five seconds after the menu starts.
+        Make("SteamTest").AddComponent<test>();
+
         GameObject manager = Make("OptionsManager");
         manager.AddComponent<ControlManager>();
         manager.AddComponent<HighScoreManager>().highscoreLabel = Label("HighScoreLabel", "", canvas);
