@@ -1,6 +1,6 @@
 // Stand-in for Unity's 2D physics, plain: bodies move by their velocity each frame (no gravity), colliders are
-// boxes and circles that scale with their transform, trigger messages go to both objects, non-trigger colliders
-// stop a dynamic body from moving into them, and the queries the scripts use (Raycast, OverlapBoxAll) honour
+// boxes that scale with their transform, trigger messages go to both objects, non-trigger colliders stop a body
+// from moving into them, and the queries the scripts use (Raycast, OverlapBoxAll) honour
 // layer masks. Written from the game's calls.
 using System;
 using System.Collections.Generic;
@@ -8,24 +8,13 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum RigidbodyType2D { Dynamic, Kinematic, Static }
-    public enum ForceMode2D { Force, Impulse }
-
     public class Rigidbody2D : Component
     {
         public Vector2 velocity { get; set; }
-        public float angularVelocity { get; set; }
         public float mass { get; set; } = 1;
-        public float drag { get; set; }
-        public float gravityScale { get; set; }
-        public RigidbodyType2D bodyType { get; set; }
-        public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
-        public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
-        public void MovePosition(Vector2 p) => position = p;
 
-        /// <summary>Force acts over one physics step of fixedDeltaTime; Impulse changes velocity at once.</summary>
-        public void AddForce(Vector2 force, ForceMode2D mode = ForceMode2D.Force) =>
-            velocity += force / mass * (mode == ForceMode2D.Force ? Time.fixedDeltaTime : 1);
+        /// <summary>Unity's default force mode: the force acts over one physics step of fixedDeltaTime.</summary>
+        public void AddForce(Vector2 force) => velocity += force / mass * Time.fixedDeltaTime;
     }
 
     public abstract class Collider2D : Behaviour
@@ -34,9 +23,7 @@ namespace UnityEngine
         internal readonly int id = ++next;
         public bool isTrigger { get; set; }
         public Vector2 offset { get; set; }
-        public Rigidbody2D attachedRigidbody => GetComponent<Rigidbody2D>();
         public abstract Bounds bounds { get; }
-        public bool OverlapPoint(Vector2 p) => Physics2D.Overlaps(this, new Bounds(p, Vector3.zero));
     }
 
     public class BoxCollider2D : Collider2D
@@ -56,13 +43,6 @@ namespace UnityEngine
                 return new Bounds((min + max) / 2, max - min);
             }
         }
-    }
-
-    public class CircleCollider2D : Collider2D
-    {
-        public float radius { get; set; } = 0.5f;
-        internal float worldRadius { get { var s = transform.lossyScale; return radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Abs(s.y)); } }
-        public override Bounds bounds => new Bounds(transform.TransformPoint(offset), Vector3.one * 2 * worldRadius);
     }
 
     public struct RaycastHit2D
@@ -88,7 +68,6 @@ namespace UnityEngine
             if (i < 0) { names.Add(name); i = names.Count - 1; }
             return i;
         }
-        public static string LayerToName(int layer) => layer < names.Count ? names[layer] : "";
         public static int GetMask(params string[] layerNames) => layerNames.Aggregate(0, (m, n) => m | 1 << NameToLayer(n));
     }
 
@@ -103,23 +82,7 @@ namespace UnityEngine
             .Where(g => g.activeInHierarchy && (layerMask & 1 << g.layer) != 0)
             .SelectMany(g => g.components.OfType<Collider2D>()).Where(c => c.enabled).ToList();
 
-        internal static bool Overlaps(Collider2D c, Bounds box)
-        {
-            if (c is CircleCollider2D circle)
-            {
-                Vector2 centre = circle.bounds.center, min = box.min, max = box.max;
-                var closest = new Vector2(Mathf.Clamp(centre.x, min.x, max.x), Mathf.Clamp(centre.y, min.y, max.y));
-                return (closest - centre).magnitude <= circle.worldRadius;
-            }
-            return c.bounds.Intersects(box);
-        }
-
-        static bool Overlap(Collider2D a, Collider2D b)
-        {
-            if (a is CircleCollider2D ca && b is CircleCollider2D cb)
-                return Vector2.Distance(ca.bounds.center, cb.bounds.center) <= ca.worldRadius + cb.worldRadius;
-            return a is CircleCollider2D ? Overlaps(a, b.bounds) : Overlaps(b, a.bounds);
-        }
+        static bool Overlap(Collider2D a, Collider2D b) => a.bounds.Intersects(b.bounds);
 
         /// <summary>A zero direction hits a collider that holds the origin; otherwise the nearest box along the ray.</summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
@@ -131,7 +94,7 @@ namespace UnityEngine
                 float enter = 0, exit = distance;
                 if (direction == Vector2.zero)
                 {
-                    if (!c.OverlapPoint(origin)) continue;
+                    if (!b.Contains(origin)) continue;
                 }
                 else
                 {
@@ -154,7 +117,7 @@ namespace UnityEngine
         public static Collider2D[] OverlapBoxAll(Vector2 point, Vector2 size, float angle, int layerMask = DefaultRaycastLayers)
         {
             var box = new Bounds(point, size);
-            return Colliders(layerMask).Where(c => Overlaps(c, box)).ToArray();
+            return Colliders(layerMask).Where(c => c.bounds.Intersects(box)).ToArray();
         }
 
         /// <summary>One physics step of Time.deltaTime: moves bodies, then sends trigger Enter/Stay/Exit.</summary>
@@ -164,12 +127,9 @@ namespace UnityEngine
             var all = Colliders();
             foreach (var body in Engine.objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody2D>()).ToList())
             {
-                if (body.bodyType == RigidbodyType2D.Static) continue;
-                if (body.drag > 0) body.velocity *= 1 / (1 + body.drag * dt);
-                if (body.angularVelocity != 0) body.transform.Rotate(0, 0, body.angularVelocity * dt);
                 Vector2 step = body.velocity * dt;
                 if (step == Vector2.zero) continue;
-                var solid = body.bodyType == RigidbodyType2D.Dynamic ? all.Where(c => c.gameObject == body.gameObject && !c.isTrigger).ToList() : new List<Collider2D>();
+                var solid = all.Where(c => c.gameObject == body.gameObject && !c.isTrigger).ToList();
                 var walls = all.Where(c => c.gameObject != body.gameObject && !c.isTrigger).ToList();
                 var already = walls.Where(w => solid.Any(s => Overlap(s, w))).ToList();
                 Vector3 start = body.transform.position;

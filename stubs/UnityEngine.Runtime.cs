@@ -15,7 +15,6 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
         public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup => unscaledTime;
         public static float fixedDeltaTime = 0.02f;
         public static int frameCount { get; private set; }
 
@@ -45,8 +44,6 @@ namespace UnityEngine
     public static class Input
     {
         public static bool GetKeyDown(KeyCode key) => Engine.keyFrame == Time.frameCount && Engine.keyDown == key;
-        public static bool GetKey(KeyCode key) => GetKeyDown(key);
-        public static bool anyKeyDown => Engine.keyFrame == Time.frameCount;
     }
 
     public enum EventType { MouseDown, MouseUp, KeyDown = 4, KeyUp, Repaint = 7, Layout }
@@ -62,7 +59,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message);
-        public static void LogWarning(object message) => Console.Error.WriteLine(message);
         public static void LogError(object message) => Console.Error.WriteLine(message);
         public static void LogException(Exception e)
         {
@@ -128,9 +124,6 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => Set(key, value);
         public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value);
-        public static bool HasKey(string key) => Values.ContainsKey(key);
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
-        public static void DeleteAll() { Values.Clear(); Save(); }
     }
 
     public class Sprite : Object { }
@@ -144,7 +137,6 @@ namespace UnityEngine
         {
             get { var s = transform.lossyScale; return new Bounds(transform.position, new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), 0)); }
         }
-        public bool isVisible => Camera.main is Camera cam && Seen(cam);
         bool Seen(Camera cam) => enabled && gameObject.activeInHierarchy && cam.View().Intersects(bounds);
 
         /// <summary>Sends OnBecameInvisible when a renderer that was in the camera's view leaves it.</summary>
@@ -166,23 +158,20 @@ namespace UnityEngine
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
         public bool flipX { get; set; }
-        public bool flipY { get; set; }
     }
 
     public class TextMesh : Component
     {
         public string text { get; set; }
         public Color color { get; set; } = Color.white;
-        public int fontSize { get; set; }
     }
 
     public class Camera : Behaviour
     {
         public float orthographicSize { get; set; } = 5;
         public float aspect { get; set; } = 16f / 9f;
-        public bool orthographic { get; set; } = true;
         public static Camera main =>
-            Object.FindObjectsOfType<Camera>().OrderBy(c => c.CompareTag("MainCamera") ? 0 : 1).FirstOrDefault(c => c.enabled);
+            Object.FindObjectsOfType<Camera>().OrderBy(c => c.tag == "MainCamera" ? 0 : 1).FirstOrDefault(c => c.enabled);
         internal Bounds View() => new Bounds(transform.position, new Vector3(2 * orthographicSize * aspect, 2 * orthographicSize, 0));
     }
 
@@ -198,10 +187,7 @@ namespace UnityEngine
         bool playing, paused;
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1;
-        public float pitch { get; set; } = 1;
         public bool loop { get; set; }
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; }
         public bool isPlaying => playing && !paused && (loop || clip == null || Time.unscaledTime - startedAt < clip.length);
 
         public void Play()
@@ -211,8 +197,6 @@ namespace UnityEngine
             paused = false;
             startedAt = Time.unscaledTime;
         }
-        public void PlayOneShot(AudioClip c) => Engine.sounds.Add(c?.name);
-        public void PlayOneShot(AudioClip c, float volumeScale) => PlayOneShot(c);
         public void Stop() { playing = false; paused = false; }
         public void Pause() { if (isPlaying) { paused = true; pausedAt = Time.unscaledTime; } }
         public void UnPause() { if (paused) { paused = false; startedAt += Time.unscaledTime - pausedAt; } }
@@ -260,7 +244,6 @@ namespace UnityEngine.UI
     {
         readonly List<Action<T>> listeners = new List<Action<T>>();
         public void AddListener(Action<T> a) => listeners.Add(a);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke(T value) { foreach (var a in listeners.ToList()) a(value); }
     }
 
@@ -268,7 +251,6 @@ namespace UnityEngine.UI
     {
         readonly List<Action> listeners = new List<Action>();
         public void AddListener(Action a) => listeners.Add(a);
-        public void RemoveAllListeners() => listeners.Clear();
         public void Invoke() { foreach (var a in listeners.ToList()) a(); }
     }
 
@@ -280,12 +262,6 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text { get; set; } = "";
-        public int fontSize { get; set; } = 14;
-    }
-
-    public class Image : Graphic
-    {
-        public Sprite sprite { get; set; }
     }
 
     public class Button : Behaviour
