@@ -11,11 +11,12 @@ using Steamworks;
 // The typed commands: input for the next frame, waiting, and a printout of what the scene shows.
 public static class Commands
 {
-    public static void Start()
+    public static void Start(string scene = "MenuScene")
     {
         Engine.RegisterScene("MenuScene", MenuScene.Build);
         Engine.RegisterScene("GameScene", GameScene.Build);
-        SceneManager.LoadScene("MenuScene");
+        Engine.RegisterScene("SteamTest", MenuScene.BuildSteamTest);
+        SceneManager.LoadScene(scene);
     }
 
     public static string Run(string line)
@@ -30,6 +31,7 @@ public static class Commands
             case "hold": InputDevice.Hold(rest); break;
             case "release": InputDevice.Release(rest); break;
             case "axis": InputDevice.SetAxis(head, Number(last)); break;
+            case "joystick": InputDevice.joystickCount = int.Parse(rest); break;
             case "key": Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest)); break;
             case "click": GameObject.Find(rest).GetComponent<Button>().onClick.Invoke(); break;
             // A new value calls onValueChanged, as in Unity.

@@ -5,7 +5,8 @@ using UnityEngine.UI;
 using UnityEngine.U2D;
 
 // GameScene in code: the objects, components and wired fields that the game scripts read, and the prefabs they
-// instantiate. The playfield is x -12.8 to 12.8, y -5.8 to 5.8; art and sound are named blank placeholders.
+// instantiate. The playfield is x -12.8 to 12.8, y -5.8 to 5.8 (where CheckSpawnSpot puts enemies' centres);
+// art and sound are named blank placeholders.
 public static class GameScene
 {
     public static void Build()
@@ -29,11 +30,12 @@ public static class GameScene
         bombMeter.transform.localScale = new Vector3(4, 0.3f, 1);
         bombMeter.AddComponent<BombMeterManager>();
 
-        // The arena: thick walls around the playfield, the zone to fart in, and the layouts SpawnEnemy switches.
-        Make("LeftBoundry", "Boundry", 8, 30, false, -16.8f, 0);
-        Make("RightBoundry", "Boundry", 8, 30, false, 16.8f, 0);
-        Make("TopBoundry", "Boundry", 42, 8, false, 0, 9.8f);
-        Make("BottomBoundry", "Boundry", 42, 8, false, 0, -9.8f);
+        // The arena: thick walls around the playfield, their inner faces at x +-13.4 and y +-6.4, clear of a 1x1
+        // enemy anywhere in it; the zone to fart in, and the layouts SpawnEnemy switches.
+        Make("LeftBoundry", "Boundry", 8, 30, false, -17.4f, 0);
+        Make("RightBoundry", "Boundry", 8, 30, false, 17.4f, 0);
+        Make("TopBoundry", "Boundry", 42, 8, false, 0, 10.4f);
+        Make("BottomBoundry", "Boundry", 42, 8, false, 0, -10.4f);
         // On the Ignore Raycast layer, so the power-up spawns' free-spot raycasts pass it.
         Make("ExplosionZone", "ExplosionZone", 19.2f, 8.7f).layer = LayerMask.NameToLayer("Ignore Raycast");
         GameObject bumper = Make("Bumper", "Bumper", 7, 7, false);
@@ -42,8 +44,9 @@ public static class GameScene
         GameObject walls = new GameObject("WallLayout");
         Block(walls, -8.775f, 0, 3.95f, 3.8f);
         Block(walls, 8.775f, 0, 3.95f, 3.8f);
-        Block(walls, 0, -4.25f, 3.8f, 3.7f);
-        Block(walls, 0, 4.25f, 3.8f, 3.7f);
+        // These two stand on the floor and the ceiling.
+        Block(walls, 0, -4.4f, 3.8f, 4f, true);
+        Block(walls, 0, 4.4f, 3.8f, 4f, true);
         walls.SetActive(false);
 
         // Prefabs, parts first.
@@ -283,12 +286,13 @@ public static class GameScene
         gameManager.AddComponent<AchievementManager>();
         gameManager.AddComponent<StretchFillManager>().camera = camera;
 
-        // Every Play...Sound component, then AdjustSoundVolume, which sets the volume of all but the music.
+        // Every Play...Sound component but PlayExplosionSound, which plays as it starts, then AdjustSoundVolume,
+        // which sets the volume of all but the music.
         GameObject audioManager = new GameObject("AudioManager");
         audioManager.tag = "AudioManager";
         foreach (Type t in typeof(PlayWaveSound).Assembly.GetTypes())
         {
-            if (t.Name.StartsWith("Play") && t.Name.EndsWith("Sound")) Sources(audioManager.AddComponent(t));
+            if (t.Name.StartsWith("Play") && t.Name.EndsWith("Sound") && t != typeof(PlayExplosionSound)) Sources(audioManager.AddComponent(t));
         }
         audioManager.AddComponent<AdjustSoundVolume>();
     }
@@ -315,14 +319,15 @@ public static class GameScene
     }
 
     // A wall block of four faces, each named after the arena wall that turns enemies the same way (its left
-    // face turns them back left, as the RightBoundry does).
-    static void Block(GameObject layout, float x, float y, float width, float height)
+    // face turns them back left, as the RightBoundry does). A block on the floor or ceiling has no face against
+    // it, which would turn enemies out through the arena wall.
+    static void Block(GameObject layout, float x, float y, float width, float height, bool onArenaWall = false)
     {
         const float FACE = 0.5f;
         Make("RightBoundry", "Boundry", FACE, height, false, x - (width - FACE) / 2, y).transform.SetParent(layout.transform);
         Make("LeftBoundry", "Boundry", FACE, height, false, x + (width - FACE) / 2, y).transform.SetParent(layout.transform);
-        Make("TopBoundry", "Boundry", width, FACE, false, x, y - (height - FACE) / 2).transform.SetParent(layout.transform);
-        Make("BottomBoundry", "Boundry", width, FACE, false, x, y + (height - FACE) / 2).transform.SetParent(layout.transform);
+        if (!onArenaWall || y > 0) Make("TopBoundry", "Boundry", width, FACE, false, x, y - (height - FACE) / 2).transform.SetParent(layout.transform);
+        if (!onArenaWall || y < 0) Make("BottomBoundry", "Boundry", width, FACE, false, x, y + (height - FACE) / 2).transform.SetParent(layout.transform);
     }
 
     // Fills every Sprite field (animation frames) with a blank sprite named after the object and the field.

@@ -108,24 +108,23 @@ public static class MenuScene
         boards.closeText = Label("CloseText", "CLOSE", leaderboards);
         boards.scoreTable = Label("ScoreTable", "", leaderboards).gameObject;
 
-        // The Steam leaderboard test: uploads its fixed score five seconds after the menu starts.
-        Make("SteamTest").AddComponent<test>();
-
         GameObject manager = Make("OptionsManager");
         manager.AddComponent<ControlManager>();
         manager.AddComponent<HighScoreManager>().highscoreLabel = Label("HighScoreLabel", "", canvas);
-        // The menu music; Unity plays it on awake.
+        // The menu music, looped; Unity plays it on awake.
         AudioSource music = manager.AddComponent<AudioSource>();
         music.clip = new AudioClip { name = "MenuMusic" };
+        music.loop = true;
         music.Play();
-        // AdjustSoundVolume first, so AdjustMusicVolume sets the music's volume after it.
+        // VolumeManager first, so a first run's default volumes are stored before the two below read them;
+        // AdjustSoundVolume before AdjustMusicVolume, so that one sets the music's volume after it.
+        VolumeManager volumes = manager.AddComponent<VolumeManager>();
         manager.AddComponent<AdjustSoundVolume>();
         manager.AddComponent<AdjustMusicVolume>().music = music;
         ButtonFuctions buttons = manager.AddComponent<ButtonFuctions>();
         buttons.optionsPanel = options;
         manager.AddComponent<OptionsPanelManagement>().optionsPanel = options;
 
-        VolumeManager volumes = manager.AddComponent<VolumeManager>();
         volumes.soundVolSlider = Make("SoundVolumeSlider", options);
         volumes.soundVolSlider.AddComponent<Slider>().onValueChanged.AddListener(v => volumes.adjustSoundVolume());
         volumes.musicVolSlider = Make("MusicVolumeSlider", options);
@@ -147,5 +146,11 @@ public static class MenuScene
             Text text = Label(name, "", options);
             text.gameObject.AddComponent<Button>().onClick.AddListener(() => { assign.SendText(text); assign.StartAssignment(keyName); });
         }
+    }
+
+    // The Steam leaderboard test, a scene of its own: uploads its fixed score five seconds after it starts.
+    public static void BuildSteamTest()
+    {
+        new GameObject("SteamTest").AddComponent<test>();
     }
 }

@@ -7,8 +7,8 @@ public class AdjustMusicVolume : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        // GetFloat returns 0 when the key was never saved, so on a first run the music starts
-        // muted.
+        // GetFloat returns 0 when the key was never saved; on a first run VolumeManager, which
+        // starts first, has stored the default.
         music.volume = PlayerPrefs.GetFloat("Music Volume");
     }
 

@@ -162,6 +162,25 @@ public class LevelTests : Play
         Assert.Empty(Engine.exceptions);
     }
 
+    [Fact]
+    public void EnemiesBroughtInAtTheEdgeOrBesideAWallBlockStayInTheArena()
+    {
+        StartAt(40);
+        foreach (GameObject enemy in Tagged("Enemy")) Object.Destroy(enemy);
+        // The farthest spots CheckSpawnSpot picks, and the corners beside the blocks that stand on the arena wall.
+        GameObject[] enemies =
+        {
+            Place(Levels.randomShooter, 12.7f, 4.3f), Place(Levels.randomShooter, -12.8f, -5.8f),
+            Place(Levels.bouncer, 2.45f, -5.7f), Place(Levels.bouncer, -2.45f, -5.7f),
+            Place(Levels.bouncer, 2.45f, 5.7f), Place(Levels.bouncer, -2.45f, 5.7f),
+        };
+        Run("wait 10");
+        Assert.All(enemies, e => Assert.True(Mathf.Abs(e.transform.position.x) < 13.4f && Mathf.Abs(e.transform.position.y) < 6.4f));
+        ClearLevel();
+        Assert.Equal(41, Levels.levelNumber);
+        Assert.Empty(Engine.exceptions);
+    }
+
     [Theory]
     [InlineData("wanderer")]
     [InlineData("patroller")]

@@ -174,13 +174,18 @@ public class LifeTests : Play
     }
 
     [Fact]
-    public void SteamTestUploadsItsScoreFiveSecondsIntoTheMenu()
+    public void SteamTestUploadsItsScoreFiveSecondsIntoItsOwnScene()
     {
         SteamUserStats.leaderboards["HIGH_SCORES"] = new List<LeaderboardRow>
         {
             new LeaderboardRow { user = new CSteamID(2), name = "Ann", score = 20000 },
         };
-        // The board is found at the menu's first frame; its result comes with the callbacks.
+        // The menu uploads nothing.
+        Run("wait 6");
+        SteamAPI.RunCallbacks();
+        Assert.Equal(new[] { "Ann 20000" }, Board());
+        // The board is found at the scene's first frame; its result comes with the callbacks.
+        SceneManager.LoadScene("SteamTest");
         Run("wait 0.1");
         SteamAPI.RunCallbacks();
         Run("wait 4.8");

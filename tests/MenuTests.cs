@@ -71,6 +71,7 @@ public class MenuTests : Play
         Assert.Equal("LevelFourtyText", Lit(levelRows));
         Run("press Confirm", "wait 0.5");
         Assert.Equal("GameScene", SceneManager.GetActiveScene().name);
+        Assert.DoesNotContain("SmallExplosion", Engine.sounds);
         Assert.Equal(40, CrossData.startingLevel);
         Assert.Equal(40, GameManager.GetComponent<SpawnEnemy>().levelNumber);
         Assert.Empty(Engine.exceptions);
@@ -142,6 +143,11 @@ public class MenuTests : Play
     [Fact]
     public void VolumesAreStoredAndAppliedInTheGame()
     {
+        // A first run: the menu music plays on, at the default volume.
+        Run("wait 2");
+        AudioSource menuMusic = Find<AudioSource>("OptionsManager");
+        Assert.True(menuMusic.isPlaying);
+        Assert.Equal(0.4f, menuMusic.volume);
         OpenOptions();
         Run("slider SoundVolumeSlider 0.3", "slider MusicVolumeSlider 0.8");
         Assert.Equal(0.3f, PlayerPrefs.GetFloat("Sound Volume"));

@@ -47,10 +47,10 @@ public class PlayerTests : Play
         Assert.InRange(Player.transform.position.x, 3.8f, 4.2f);
         Run("axis Move Horizontal 0", "axis Move Vertical 1", "wait 0.25");
         Assert.InRange(Player.transform.position.y, 1.8f, 2.2f);
-        // Right up to the wall (its face at x 12.8; the player is 1 wide), and up to the top one (y 5.8).
+        // Right up to the wall (its face at x 13.4; the player is 1 wide), and up to the top one (y 6.4).
         Run("axis Move Vertical 0", "axis Move Horizontal 1", "wait 1.5", "axis Move Horizontal 0", "axis Move Vertical 1", "wait 1");
-        Assert.InRange(Player.transform.position.x, 12.2f, 12.31f);
-        Assert.InRange(Player.transform.position.y, 5.2f, 5.31f);
+        Assert.InRange(Player.transform.position.x, 12.7f, 12.91f);
+        Assert.InRange(Player.transform.position.y, 5.7f, 5.91f);
         // A level flash holds the player still for its 2 s; then the stick works again.
         Levels.flashingLevelChange = true;
         Levels.flashTimer = 1.5f;
@@ -105,8 +105,7 @@ public class PlayerTests : Play
     public void JoystickDownLeftFiresDownLeftNotStraightDown()
     {
         StartHeld();
-        InputDevice.joystickCount = 1;
-        Run("axis Fire Horizontal -0.7", "axis Fire Vertical 1");
+        Run("joystick 1", "axis Fire Horizontal -0.7", "axis Fire Vertical 1");
         FireWave fire = Player.GetComponent<FireWave>();
         Assert.True(fire.downLeft);
         Assert.False(fire.down);
