@@ -1,7 +1,8 @@
 using System;
 using UnityEngine;
 
-// Starts the game at MenuScene, or at the scene named on the command line, and runs the typed commands from standard input, one a line.
+// Starts the game at MenuScene, or at the scene named on the command line, and runs the typed commands from
+// standard input, one a line.
 public static class Program
 {
     public static void Main(string[] args)

@@ -49,8 +49,8 @@ public class PlayerTests : Play
         Assert.InRange(Player.transform.position.y, 1.8f, 2.2f);
         // Right up to the wall (its face at x 13.4; the player is 1 wide), and up to the top one (y 6.4).
         Run("axis Move Vertical 0", "axis Move Horizontal 1", "wait 1.5", "axis Move Horizontal 0", "axis Move Vertical 1", "wait 1");
-        Assert.InRange(Player.transform.position.x, 12.7f, 12.91f);
-        Assert.InRange(Player.transform.position.y, 5.7f, 5.91f);
+        Assert.InRange(Player.transform.position.x, 12.79f, 12.91f);
+        Assert.InRange(Player.transform.position.y, 5.79f, 5.91f);
         // A level flash holds the player still for its 2 s; then the stick works again.
         Levels.flashingLevelChange = true;
         Levels.flashTimer = 1.5f;
