@@ -31,6 +31,7 @@ public class CheckSpawnSpot : MonoBehaviour {
 	}
 
 	void CheckForOverlap() {
+		attemptNumber = 0;
 		do {
 			overLappingOtherSpawn = false;
 			// Levels 0-4, 15-19, 30-34 and 45-50 keep only a 2x2 square around the centre clear.
@@ -81,8 +82,8 @@ public class CheckSpawnSpot : MonoBehaviour {
 				}
 			}
 			attemptNumber += 1;
-			// After 100 draws the last spot is kept even if it overlaps, so the loop always ends;
-			// attemptNumber is never reset, so later calls keep only their first draw.
+			// After 100 draws in one call the last spot is kept even if it overlaps, so the loop
+			// always ends.
 			if (attemptNumber >= MAX_ATTEMPTS) {
 				overLappingOtherSpawn = false;
 			}

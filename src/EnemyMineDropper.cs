@@ -121,10 +121,10 @@ public class EnemyMineDropper : MonoBehaviour {
                 changeTime = Random.Range(MIN_CHANGE_TIME, MAX_CHANGE_TIME);
             }
 
-            // Easing runs only while both axes differ from their targets. With t equal to
+            // Easing runs while either axis differs from its target. With t equal to
             // deltaTime the gap shrinks by that fraction each frame; at 60 fps about 63% of it
             // closes per second.
-            if (oldXSpeed != randomXSpeed && oldYSpeed != randomYSpeed) {
+            if (oldXSpeed != randomXSpeed || oldYSpeed != randomYSpeed) {
                 if (gameManager.GetComponent<TimeManager>().slowedDown) {
                     oldXSpeed = Mathf.Lerp(oldXSpeed, randomXSpeed, 1.0f * (Time.deltaTime * slowTimeScale));
                     oldYSpeed = Mathf.Lerp(oldYSpeed, randomYSpeed, 1.0f * (Time.deltaTime * slowTimeScale));

@@ -133,9 +133,9 @@ public class EnemyRandomShooter : MonoBehaviour {
 
                 changeTime = Random.Range(MIN_CHANGE_TIME, MAX_CHANGE_TIME);
             }
-            // Easing runs only while both axes differ from their targets; once either matches
-            // exactly, the other stops easing too.
-            if (oldXSpeed != randomXSpeed && oldYSpeed != randomYSpeed)
+            // Easing runs while either axis differs from its target; an axis that matches stays
+            // as it is.
+            if (oldXSpeed != randomXSpeed || oldYSpeed != randomYSpeed)
             {
                 if(gameManager.GetComponent<TimeManager>().slowedDown == true)
                 {

@@ -123,8 +123,8 @@ public class EnemyRandomThreewayShooter : MonoBehaviour
 
                 changeTime = Random.Range(MIN_CHANGE_TIME, MAX_CHANGE_TIME);
             }
-            // Easing stops as soon as either axis exactly equals its target.
-            if (oldXSpeed != randomXSpeed && oldYSpeed != randomYSpeed)
+            // Easing runs while either axis differs from its target.
+            if (oldXSpeed != randomXSpeed || oldYSpeed != randomYSpeed)
             {
                 if (gameManager.GetComponent<TimeManager>().slowedDown == true)
                 {
@@ -165,9 +165,9 @@ public class EnemyRandomThreewayShooter : MonoBehaviour
             {
                 audioManager.GetComponent<PlayEnemyAttackSound>().playSound = true;
 
-                // The loop runs twice, so each attack fires two bullets, each with its own random
-                // direction.
-                for(int i = 0; i < 2; i++)
+                // The loop runs three times, so each attack fires three bullets, each with its own
+                // random direction.
+                for(int i = 0; i < 3; i++)
                 {
                     float tempXSpeed = 0;
                     float tempYSpeed = 0;

@@ -77,7 +77,7 @@ public class EnemyWanderer : MonoBehaviour {
             }
 
             //slowly progress to the new speed
-            if (oldXSpeed != randomXSpeed && oldYSpeed != randomYSpeed)
+            if (oldXSpeed != randomXSpeed || oldYSpeed != randomYSpeed)
             {
                 //takes the timeslow into account if its activated (again.)
                 if (gameManager.GetComponent<TimeManager>().slowedDown)

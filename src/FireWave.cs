@@ -147,7 +147,12 @@ public class FireWave : MonoBehaviour
                         down = false;
                     }
 
-                    //checking for diagonal directions, including 'deadzone'
+                    //checking for diagonal directions, including 'deadzone'; only the one matched
+                    //below stays set
+                    upRight = false;
+                    upLeft = false;
+                    downLeft = false;
+                    downRight = false;
                     if (up && right)
                     {
                         if (player.GetAxis("Fire Vertical") >= -minStickDiagShoot && player.GetAxis("Fire Horizontal") <= minStickDiagShoot)

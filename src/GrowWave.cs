@@ -7,7 +7,7 @@ using UnityEngine.SceneManagement;
 /// </summary>
 public class GrowWave : MonoBehaviour
 {
-    private float normalGrowSpeed;
+    private float normalGrowSpeed = 0.5f;
     private float poweredUpSpeed = 1f;
     private float slowTimeScale = 0.4f;
     private new GameObject gameManager;

@@ -281,6 +281,8 @@ public class PowerUpManager : MonoBehaviour
 		
 			explosionPowerUpTimer = MAX_POWERUP_TIMER;	
 		
+			Destroy (leftStatus);
+			
 			leftStatus = Instantiate (explosionPowerUp, new Vector2(leftPos ,statusYPos), Quaternion.identity);
 			
 			displayTimer = MAX_DISPLAY_TIMER;
@@ -300,6 +302,8 @@ public class PowerUpManager : MonoBehaviour
 			// own 60 s powerUpTimer.
 			explosionPowerUpTimer = MAX_POWERUP_TIMER;	
 			
+			Destroy (midStatus);
+			
 			midStatus = Instantiate (slowDownExtension, new Vector2(middlePos ,statusYPos), Quaternion.identity);
 			
 			displayTimer = MAX_DISPLAY_TIMER;
@@ -316,6 +320,8 @@ public class PowerUpManager : MonoBehaviour
 			biggerWaveEnabled = true;
 			
 			biggerWaveTimer = MAX_POWERUP_TIMER;	
+			
+			Destroy (rightStatus);
 			
 			rightStatus = Instantiate (biggerWave, new Vector2(rightPos ,statusYPos), Quaternion.identity);
 			

@@ -449,8 +449,8 @@ public class RoamerSpawner : MonoBehaviour
             }
             else if (numberOfEnemies == 4)
             {
-                // The tail is placed 2.5 along +x rather than further back in y, so this group
-                // reads as a line offset to the side, not an arrow.
+                // The arrow of three plus a tail 2.5 straight behind the leader, at y - 2.5 for a
+                // group moving "up".
                 lastSpawnedRoamer = Instantiate(
                     enemyToLoad,
                     new Vector3(
@@ -476,8 +476,8 @@ public class RoamerSpawner : MonoBehaviour
                 nextSpawnedRoamer = Instantiate(
                     enemyToLoad,
                     new Vector3(
-                        (lastSpawnedRoamer.transform.position.x + smallGroupSpawnOffset),
-                        (lastSpawnedRoamer.transform.position.y + smallGroupSpawnOffset),
+                        (lastSpawnedRoamer.transform.position.x - smallGroupSpawnOffset),
+                        (lastSpawnedRoamer.transform.position.y - smallGroupSpawnOffset),
                         Z_VALUE
                         ),
                     Quaternion.identity
@@ -487,8 +487,8 @@ public class RoamerSpawner : MonoBehaviour
                 nextSpawnedRoamer = Instantiate(
                     enemyToLoad,
                     new Vector3(
-                        (lastSpawnedRoamer.transform.position.x + largeGroupSpawnOffset),
-                        (lastSpawnedRoamer.transform.position.y),
+                        (lastSpawnedRoamer.transform.position.x),
+                        (lastSpawnedRoamer.transform.position.y - largeGroupSpawnOffset),
                         Z_VALUE
                         ),
                     Quaternion.identity
@@ -578,8 +578,8 @@ public class RoamerSpawner : MonoBehaviour
             }
             else if (numberOfEnemies == 4)
             {
-                // Unlike the three-roamer case, one wing here is at y - 1.25, which is ahead of
-                // the leader, and the tail is offset along x.
+                // The arrow of three plus a tail 2.5 straight behind the leader, at y + 2.5 for a
+                // group moving "down".
                 lastSpawnedRoamer = Instantiate(
                     enemyToLoad,
                     new Vector3(
@@ -594,8 +594,8 @@ public class RoamerSpawner : MonoBehaviour
                 nextSpawnedRoamer = Instantiate(
                     enemyToLoad,
                     new Vector3(
-                        (lastSpawnedRoamer.transform.position.x + smallGroupSpawnOffset),
-                        (lastSpawnedRoamer.transform.position.y - smallGroupSpawnOffset),
+                        (lastSpawnedRoamer.transform.position.x - smallGroupSpawnOffset),
+                        (lastSpawnedRoamer.transform.position.y + smallGroupSpawnOffset),
                         Z_VALUE
                         ),
                     Quaternion.identity
@@ -616,8 +616,8 @@ public class RoamerSpawner : MonoBehaviour
                 nextSpawnedRoamer = Instantiate(
                     enemyToLoad,
                     new Vector3(
-                        (lastSpawnedRoamer.transform.position.x + largeGroupSpawnOffset),
-                        (lastSpawnedRoamer.transform.position.y),
+                        (lastSpawnedRoamer.transform.position.x),
+                        (lastSpawnedRoamer.transform.position.y + largeGroupSpawnOffset),
                         Z_VALUE
                         ),
                     Quaternion.identity

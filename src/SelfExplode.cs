@@ -87,8 +87,8 @@ public class SelfExplode : MonoBehaviour {
                     if (ExplodeButtonPressed && selfExplosion == null)
                     {
                         GetComponent<PlayerAnimationManager>().farting = true;
-                        // IDs wrap around in 1..50; after 50 the next ID is 1 again.
-                        if (explosionNumber == 50)
+                        // IDs wrap around in 1..50; after 50 (or a bumped 51) the next ID is 1 again.
+                        if (explosionNumber >= 50)
                         {
                             explosionNumber = 0;
                         }

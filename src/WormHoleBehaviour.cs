@@ -171,11 +171,13 @@ public class WormHoleBehaviour : MonoBehaviour {
 	/// trigger would warp the enemy straight back out again.
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D collision){
-		//If the collider we're colliding with is an enemy that didn't just arrive through this wormhole
+		//If the collider we're colliding with is an enemy that didn't just arrive through this wormhole,
+		//and there is another wormhole to send it to
 		if (collision.gameObject.tag == "Enemy"  &&
 			collision.gameObject.name != "WarpSpawn(Clone)" &&
 			collision.gameObject.name != "SpawnTestObject(Clone)" &&
-			gameObject != collision.gameObject.GetComponent<ManageEnemyWarp> ().lastWarpPoint) {
+			gameObject != collision.gameObject.GetComponent<ManageEnemyWarp> ().lastWarpPoint &&
+			warpPoints.Length > 1) {
 			ShootParticles (transform.position);
 			Vector2 enemyWarpPos = collision.gameObject.transform.position;
 

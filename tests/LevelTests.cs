@@ -237,6 +237,12 @@ public class LevelTests : Play
             return acted.Count == enemies.Count;
         }, 10);
         Assert.Empty(enemies.Keys.Except(acted).Select(e => e.name));
+        // The three-way shooter fires three bullets an attack.
+        foreach (GameObject thing in enemies.Keys.Concat(Named("EnemyBullet(Clone)"))) Object.Destroy(thing);
+        Run("wait 0.05");
+        Place(Levels.randomThreewayShooter, 0, 3);
+        Assert.True(WaitFor(() => Named("EnemyBullet(Clone)").Any(), 6));
+        Assert.Equal(3, Named("EnemyBullet(Clone)").Count());
         Assert.Empty(Engine.exceptions);
     }
 
@@ -416,8 +422,14 @@ public class LevelTests : Play
         StartGame();
         QuietLevel();
         Place(Levels.wormhole, -8, 3);
-        Place(Levels.wormhole, 8, -3);
         GameObject enemy = Place(Levels.patroller, 0, 3, entered: false);
+        // While the first of the pair is alone, it has nowhere to send the enemy.
+        Run("wait 0.05");
+        enemy.transform.position = new Vector3(-8.5f, 3, 0);
+        Run("wait 0.05");
+        Assert.Equal(new Vector2(-8.5f, 3), (Vector2)enemy.transform.position);
+        enemy.transform.position = new Vector3(0, 3, 0);
+        Place(Levels.wormhole, 8, -3);
         Run("wait 0.05");
         Engine.sounds.Clear();
         enemy.transform.position = new Vector3(-8.5f, 3, 0);
@@ -480,6 +492,9 @@ public class LevelTests : Play
         Run("press Explode", "wait 0.05");
         Assert.Equal(33, Named("PlayerExplosion(Clone)").Single().GetComponent<ExpandPlayerExplosion>().maxSize);
         Assert.Contains(Engine.sounds, s => s.StartsWith("PlayerBig"));
+        // A second one while the first is on shows still one status icon.
+        Touch(PowerUps.explosionPowerUp, "BIGGER FARTSPLOSION!");
+        Assert.Single(Named("PowerUpExplosion(Clone)"));
 
         Touch(PowerUps.extraLife, "EXTRA LIFE!");
         Assert.Equal(6, GameManager.GetComponent<LiveManager>().numberOfLives);

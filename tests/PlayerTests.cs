@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using Rewired;
 using Steamworks;
 using UnityEngine;
@@ -98,6 +99,19 @@ public class PlayerTests : Play
         Assert.Equal(2, waves.waveNumber);
         Assert.Equal(new[] { 1, 2 }, Object.FindObjectsOfType<AssignWaveNumber>().Select(w => w.waveNumber).OrderBy(n => n));
         Assert.All(Tagged("Wave"), w => Assert.True(w.GetComponent<MoveWave>().up && w.transform.position.y > 0));
+        // Without the bigger-moove power-up a wave still grows as it goes, half as fast.
+        Assert.InRange(Object.FindObjectsOfType<AssignWaveNumber>().Single(w => w.waveNumber == 1).transform.localScale.x, 1.1f, 1.2f);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void StickTurnedFromUpRightToDownRightFiresDownRight()
+    {
+        StartHeld();
+        Run("axis Fire Horizontal 1", "axis Fire Vertical -1", "axis Fire Vertical 1", "wait 0.3");
+        MoveWave wave = Object.FindObjectsOfType<AssignWaveNumber>().Single(w => w.waveNumber == 2).GetComponent<MoveWave>();
+        Assert.True(wave.downRight);
+        Assert.False(wave.upRight);
         Assert.Empty(Engine.exceptions);
     }
 
@@ -176,6 +190,15 @@ public class PlayerTests : Play
         Run("press Explode");
         Assert.Single(Tagged("PlayerExplosion"));
         Assert.Equal(8, Bombs);
+        // After 49, with a chain still holding 50, the fart takes 51; the next one wraps round to 1.
+        Run("wait 2.2");
+        typeof(SelfExplode).GetField("explosionNumber", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Player.GetComponent<SelfExplode>(), 49);
+        new GameObject("Chain50").AddComponent<ExplosionIDStorage>().explosionID = 50;
+        Chains.explosionNumber[50] = 25;
+        Run("press Explode");
+        Assert.Equal(51, Assert.Single(Tagged("PlayerExplosion")).GetComponent<ExplosionIDStorage>().explosionID);
+        Run("wait 2.2", "press Explode");
+        Assert.Equal(1, Assert.Single(Tagged("PlayerExplosion")).GetComponent<ExplosionIDStorage>().explosionID);
         Assert.Empty(Engine.exceptions);
     }
 
