@@ -15,9 +15,9 @@ public class AdjustSoundVolume : MonoBehaviour
 
         for (int i = 0; i < audioSources.Length; i++)
         {
-            // The two music tracks are left for AdjustMusicVolume. A source with no clip makes
-            // clip.name throw here.
-            if (audioSources[i].clip.name != "TrackOne" && audioSources[i].clip.name != "TrackTwo"){
+            // The two music tracks are left for AdjustMusicVolume. A source with no clip is no
+            // track, so it takes the sound volume.
+            if (audioSources[i].clip == null || audioSources[i].clip.name != "TrackOne" && audioSources[i].clip.name != "TrackTwo"){
                 audioSources[i].volume = currentVolume;
             }
         }

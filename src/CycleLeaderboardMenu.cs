@@ -146,10 +146,11 @@ public class CycleLeaderboardMenu : MonoBehaviour
             {
                 executeMenuSelection();
             }
-            // Cancel resets to the first row and the wait text, so reopening the panel starts from
-            // the global board.
+            // Cancel resets to the first row, its colours and the wait text, so reopening the panel
+            // starts from the global board.
             if (player.GetButtonDown("Cancel"))
             {
+                ResetTextColor();
                 menuIndex = 1;
                 scoreTable.GetComponent<Text>().text = "Please wait...";
                 leaderboardsPanel.SetActive(false);
@@ -224,13 +225,14 @@ public class CycleLeaderboardMenu : MonoBehaviour
             {
                 ChangeTextColour();
 
-                // The callback runs when the fetch finishes; a slow reply can overwrite the table
-                // after the player has moved to another row.
+                // The callback runs when the fetch finishes; a slow reply that comes after the
+                // player has moved to another row is dropped.
                 RFG_ESL_Singleton<EasySteamLeaderboard.EasySteamLeaderboards>.Instance.GetLeaderboard(
                     "HIGH_SCORES",
                     new System.Action<EasySteamLeaderboard.ESL_Leaderboard>(
                     (result) =>
                     {
+                        if (menuIndex != 1) return;
                         // Check success
                         if (result.resultCode == EasySteamLeaderboard.ESL_ResultCode.Success)
                         {
@@ -267,6 +269,7 @@ public class CycleLeaderboardMenu : MonoBehaviour
                 new System.Action<EasySteamLeaderboard.ESL_Leaderboard>(
                 (result) =>
                         {
+                            if (menuIndex != 2) return;
                             // Check success
                             if (result.resultCode == EasySteamLeaderboard.ESL_ResultCode.Success)
                             {
@@ -302,6 +305,7 @@ public class CycleLeaderboardMenu : MonoBehaviour
                 new System.Action<EasySteamLeaderboard.ESL_Leaderboard>(
                 (result) =>
                         {
+                            if (menuIndex != 3) return;
                             scoreTable.GetComponent<Text>().text = "Please wait...";
                             currentScoresString = null;
 
@@ -339,6 +343,7 @@ public class CycleLeaderboardMenu : MonoBehaviour
             else if (enter && menuIndex == 4)
             {
                 ChangeTextColour();
+                ResetTextColor();
                 menuIndex = 1;
                 scoreTable.GetComponent<Text>().text = "Please wait...";
                 leaderboardsPanel.SetActive(false);

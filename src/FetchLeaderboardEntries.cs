@@ -57,9 +57,8 @@ public class FetchLeaderboardEntries : MonoBehaviour {
             // Check success
             if (result.resultCode == EasySteamLeaderboard.ESL_ResultCode.Success)
             {
-                // Reads SteamUserEntry without a null check, unlike the menu, so a player with no
-                // entry hits a null.
-                int.TryParse(result.SteamUserEntry.Score, out currentUserScore);
+                // A player with no entry has no SteamUserEntry; the score then reads 0.
+                int.TryParse(result.SteamUserEntry?.Score, out currentUserScore);
                 Debug.Log(currentUserScore);
             }
             else
@@ -84,7 +83,7 @@ public class FetchLeaderboardEntries : MonoBehaviour {
             if (result.resultCode == EasySteamLeaderboard.ESL_ResultCode.Success)
             {
                 // A missing or unparsed score gives 0, so any positive newScore gets uploaded.
-                int.TryParse(result.SteamUserEntry.Score, out currentUserScore);
+                int.TryParse(result.SteamUserEntry?.Score, out currentUserScore);
 
                 if (newScore > currentUserScore)
                 {

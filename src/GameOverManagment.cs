@@ -311,8 +311,10 @@ public class GameOverManagment : MonoBehaviour
                 if (GetComponent<PointsManager>().totalPoints > currentUserScore)
                 {
                     RFG_ESL_Singleton<EasySteamLeaderboards>.Instance.UploadScoreToLeaderboard("HIGH_SCORES", GetComponent<PointsManager>().totalPoints, (ESL_UploadResult result2) => {
-                        // Shows success whatever result2 holds.
-                        submittingText.text = "Score submitted!";
+                        if (result2.resultCode == ESL_ResultCode.Success)
+                            submittingText.text = "Score submitted!";
+                        else
+                            submittingText.text = "Failed to submit. Error code: " + result2.resultCode;
                     });
                 }
                 

@@ -72,7 +72,10 @@ public class test : MonoBehaviour {
     public static void InitTimer()
     {
         // Starts at once and repeats every 1000 ms on a thread-pool thread, not Unity's main
-        // thread. The static field keeps the timer from being collected.
+        // thread. The static field keeps the timer from being collected; a timer from an earlier
+        // Start is stopped first.
+        if (timer1 != null)
+            timer1.Dispose();
         timer1 = new System.Threading.Timer(timer1_Tick, null, 0, 1000);
     }
     

@@ -161,6 +161,12 @@ public class MenuTests : Play
         Run("click CloseOptionsButton");
         Assert.False(Menu.optionsPanel.activeSelf);
         Assert.Equal(0.8f, Find<AudioSource>("OptionsManager").volume);
+        // A source with no clip (one kept for one-shot sounds) takes the sound volume too.
+        GameObject oneShots = new GameObject("OneShots");
+        AudioSource noClip = oneShots.AddComponent<AudioSource>();
+        oneShots.AddComponent<AdjustSoundVolume>();
+        Run("wait 0.02");
+        Assert.Equal(0.3f, noClip.volume);
         StartGame();
         MusicManager music = GameManager.GetComponent<MusicManager>();
         Assert.Equal(0.8f, music.trackOne.volume);
