@@ -63,9 +63,9 @@ public class BounceOffBumper : MonoBehaviour
             gameObject.GetComponent<PostWaveMovement>().xSpeed = 0;
             gameObject.GetComponent<PostWaveMovement>().ySpeed = 0;
             // Points from the bumper's centre towards this object.
-            Vector2 tmp = (transform.position - col.gameObject.transform.position).normalized;
-            xDirection = tmp.x;
-            yDirection = tmp.y;
+            Vector2 awayFromBumper = (transform.position - col.gameObject.transform.position).normalized;
+            xDirection = awayFromBumper.x;
+            yDirection = awayFromBumper.y;
             beenBumped = true;
             speed = MAX_SPEED;
         }
@@ -103,9 +103,9 @@ public class BounceOffBumper : MonoBehaviour
             gameObject.GetComponent<PostWaveMovement>().postWaveMoving = false;
             gameObject.GetComponent<PostWaveMovement>().xSpeed = 0;
             gameObject.GetComponent<PostWaveMovement>().ySpeed = 0;
-            Vector2 tmp = (transform.position - col.gameObject.transform.position).normalized;
-            xDirection = tmp.x;
-            yDirection = tmp.y;
+            Vector2 awayFromBumper = (transform.position - col.gameObject.transform.position).normalized;
+            xDirection = awayFromBumper.x;
+            yDirection = awayFromBumper.y;
             beenBumped = true;
             speed = MAX_SPEED;
         }

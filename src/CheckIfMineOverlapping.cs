@@ -25,11 +25,11 @@ public class CheckIfMineOverlapping : MonoBehaviour
             // |x| falls between 1 and 12.8 and |y| between 1 and 5.8, each with a random sign, so
             // the object never lands within 1 unit of either axis.
             pos.x = Random.Range(minPos, maxXPos);
-            float tmp = Random.value < 0.5f ? -1f : 1f;
-            pos.x *= tmp;
+            float randomSign = Random.value < 0.5f ? -1f : 1f;
+            pos.x *= randomSign;
             pos.y = Random.Range(minPos, maxYPos);
-            tmp = Random.value < 0.5f ? -1f : 1f;
-            pos.y *= tmp;
+            randomSign = Random.value < 0.5f ? -1f : 1f;
+            pos.y *= randomSign;
             transform.position = pos;
         }
     }

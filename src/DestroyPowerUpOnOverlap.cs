@@ -46,39 +46,39 @@ public class DestroyPowerUpOnOverlap : MonoBehaviour
         // diagonals at 0.0125 per axis. Each debris prefab needs a Rigidbody2D.
         for (int i = 0; i < 8; i++)
         {
-            GameObject g = Instantiate(debris, transform.position, Quaternion.identity);
+            GameObject debrisPiece = Instantiate(debris, transform.position, Quaternion.identity);
 
             if (i == 0)
             {
-                g.GetComponent<Rigidbody2D>().AddForce(new Vector2(0.01f, 0f));
+                debrisPiece.GetComponent<Rigidbody2D>().AddForce(new Vector2(0.01f, 0f));
             }
             else if (i == 1)
             {
-                g.GetComponent<Rigidbody2D>().AddForce(new Vector2(0f, 0.01f));
+                debrisPiece.GetComponent<Rigidbody2D>().AddForce(new Vector2(0f, 0.01f));
             }
             else if (i == 2)
             {
-                g.GetComponent<Rigidbody2D>().AddForce(new Vector2(0f, -0.01f));
+                debrisPiece.GetComponent<Rigidbody2D>().AddForce(new Vector2(0f, -0.01f));
             }
             else if (i == 3)
             {
-                g.GetComponent<Rigidbody2D>().AddForce(new Vector2(-0.01f, 0f));
+                debrisPiece.GetComponent<Rigidbody2D>().AddForce(new Vector2(-0.01f, 0f));
             }
             else if (i == 4)
             {
-                g.GetComponent<Rigidbody2D>().AddForce(new Vector2(-0.0125f, 0.0125f));
+                debrisPiece.GetComponent<Rigidbody2D>().AddForce(new Vector2(-0.0125f, 0.0125f));
             }
             else if (i == 5)
             {
-                g.GetComponent<Rigidbody2D>().AddForce(new Vector2(0.0125f, -0.0125f));
+                debrisPiece.GetComponent<Rigidbody2D>().AddForce(new Vector2(0.0125f, -0.0125f));
             }
             else if (i == 6)
             {
-                g.GetComponent<Rigidbody2D>().AddForce(new Vector2(0.0125f, 0.0125f));
+                debrisPiece.GetComponent<Rigidbody2D>().AddForce(new Vector2(0.0125f, 0.0125f));
             }
             else if (i == 7)
             {
-                g.GetComponent<Rigidbody2D>().AddForce(new Vector2(-0.0125f, -0.0125f));
+                debrisPiece.GetComponent<Rigidbody2D>().AddForce(new Vector2(-0.0125f, -0.0125f));
             }
         }
     }

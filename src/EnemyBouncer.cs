@@ -61,34 +61,34 @@ public class EnemyBouncer : MonoBehaviour {
 				gameObject.GetComponent<WallCollisionCheck>().wallCollision = true;
 			}
 			
-			Vector2 pos = rb.velocity;
+			Vector2 newVelocity = rb.velocity;
 			if (col.gameObject.name == "LeftBoundry") {
 				// Abs instead of negation sets a direction, so a second hit on the same wall
 				// cannot flip the enemy back into it.
-				pos.x = Mathf.Abs(pos.x);
+				newVelocity.x = Mathf.Abs(newVelocity.x);
 				if (originalXSpeed < 0f) {
 					originalXSpeed = Mathf.Abs(originalXSpeed);
 				}
 			}
 			else if (col.gameObject.name == "RightBoundry") {
-				pos.x = Mathf.Abs(pos.x) * -1;
+				newVelocity.x = Mathf.Abs(newVelocity.x) * -1;
 				if (originalXSpeed > 0f) {
 					originalXSpeed = -originalXSpeed;
 				}
 			}
 			if (col.gameObject.name == "TopBoundry") {
-				pos.y = Mathf.Abs(pos.y) * -1;
+				newVelocity.y = Mathf.Abs(newVelocity.y) * -1;
 				if (originalYSpeed > 0f) {
 					originalYSpeed = -originalYSpeed;
 				}
 			}
 			else if (col.gameObject.name == "BottomBoundry") {
-				pos.y = Mathf.Abs(pos.y);
+				newVelocity.y = Mathf.Abs(newVelocity.y);
 				if (originalYSpeed < 0f) {
 					originalYSpeed = Mathf.Abs(originalYSpeed);
 				}
 			}
-			rb.velocity = pos;
+			rb.velocity = newVelocity;
 		}
 	}
 	

@@ -20,7 +20,7 @@ public class EnemyCharger : MonoBehaviour {
 	private float pauseTimer = MAX_PAUSE_TIME;
 	private static float MAX_PAUSE_TIME = 1f;
 	
-	private Vector3 targetPosition = Vector3.zero;
+	private Vector3 chargeDirection = Vector3.zero;
 	
 	public bool isCharging = false;
 	private bool isPausing = false;
@@ -125,27 +125,27 @@ public class EnemyCharger : MonoBehaviour {
 				gameObject.GetComponent<WallCollisionCheck>().wallCollision = true;
 			}
 			
-			Vector2 pos = rb.velocity;
+			Vector2 newVelocity = rb.velocity;
 			if (col.gameObject.name == "LeftBoundry") {
-				pos.x = Mathf.Abs(pos.x);
+				newVelocity.x = Mathf.Abs(newVelocity.x);
 				if (originalXSpeed < 0f) {
 					originalXSpeed = Mathf.Abs(originalXSpeed);
 				}	
 			}
 			else if (col.gameObject.name == "RightBoundry") {
-				pos.x = Mathf.Abs(pos.x) * -1;
+				newVelocity.x = Mathf.Abs(newVelocity.x) * -1;
 				if (originalXSpeed > 0f) {
 					originalXSpeed = -originalXSpeed;
 				}	
 			}
 			if (col.gameObject.name == "TopBoundry") {
-				pos.y = Mathf.Abs(pos.y) * -1;
+				newVelocity.y = Mathf.Abs(newVelocity.y) * -1;
 				if (originalYSpeed > 0f) {
 					originalYSpeed = -originalYSpeed;
 				}	
 			}
 			else if (col.gameObject.name == "BottomBoundry") {
-				pos.y = Mathf.Abs(pos.y);
+				newVelocity.y = Mathf.Abs(newVelocity.y);
 				if (originalYSpeed < 0f) {
 					originalYSpeed = Mathf.Abs(originalYSpeed);
 				}	
@@ -213,7 +213,7 @@ public class EnemyCharger : MonoBehaviour {
 				audioManager.GetComponent<PlayEnemyAttackSound>().playSound = true;
 				// A unit direction fixed at charge start, so the charge runs straight and does not
 				// track the player.
-				targetPosition = (player.transform.position - transform.position).normalized;
+				chargeDirection = (player.transform.position - transform.position).normalized;
 				chargeTimer = Random.Range(MIN_CHARGE_TIME, MAX_CHARGE_TIME);
 				isPausing = false;
 				isCharging = true;
@@ -231,10 +231,10 @@ public class EnemyCharger : MonoBehaviour {
 		
 		if (isCharging) {
 			if (gameManager.GetComponent<TimeManager>().slowedDown) {
-				transform.position += targetPosition * CHARGE_SPEED * (Time.deltaTime * slowTimeScale);
+				transform.position += chargeDirection * CHARGE_SPEED * (Time.deltaTime * slowTimeScale);
 			}
 			else {
-				transform.position += targetPosition * CHARGE_SPEED * Time.deltaTime;
+				transform.position += chargeDirection * CHARGE_SPEED * Time.deltaTime;
 			}
 		}
 	}

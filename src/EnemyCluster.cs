@@ -75,24 +75,24 @@ public class EnemyCluster : MonoBehaviour {
 	
 	void OnTriggerEnter2D(Collider2D col) {
 		if (gameObject.GetComponent<LockEnemyInPlayfield>().enteredPlayfield) {
-			Vector2 pos = rb.velocity;
+			Vector2 newVelocity = rb.velocity;
 			if (col.gameObject.name == "LeftBoundry") {
-				pos.x = Mathf.Abs(pos.x);
+				newVelocity.x = Mathf.Abs(newVelocity.x);
 			}
 			else if (col.gameObject.name == "RightBoundry") {
-				pos.x = Mathf.Abs(pos.x) * -1;
+				newVelocity.x = Mathf.Abs(newVelocity.x) * -1;
 			}
 			if (col.gameObject.name == "TopBoundry") {
-				pos.y = Mathf.Abs(pos.y) * -1;
+				newVelocity.y = Mathf.Abs(newVelocity.y) * -1;
 			}
 			else if (col.gameObject.name == "BottomBoundry") {
-				pos.y = Mathf.Abs(pos.y);
+				newVelocity.y = Mathf.Abs(newVelocity.y);
 			}
 			if (col.gameObject.tag == "Wave") {
 				// Each of the three spawns records the wave that created it.
 				for (int i = 0; i < 3; i++) {
-					var clusterSpawnPoint = Instantiate(clusterSpawn, transform.position, Quaternion.identity);
-					clusterSpawnPoint.GetComponent<EnemyClusterSpawn>().firstWaveNumber = col.GetComponent<AssignWaveNumber>().waveNumber;
+					var newClusterSpawn = Instantiate(clusterSpawn, transform.position, Quaternion.identity);
+					newClusterSpawn.GetComponent<EnemyClusterSpawn>().firstWaveNumber = col.GetComponent<AssignWaveNumber>().waveNumber;
 				}
 				Instantiate(clusterExplosion, transform.position, Quaternion.identity);
 				audioManager.GetComponent<PlayEnemySmallExplosionSound>().playSound = true;
@@ -100,7 +100,7 @@ public class EnemyCluster : MonoBehaviour {
 				// this frame.
 				Destroy(gameObject);
 			}
-			rb.velocity = pos;
+			rb.velocity = newVelocity;
 		}
 	}
 }

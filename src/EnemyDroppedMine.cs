@@ -44,25 +44,23 @@ public class EnemyDroppedMine : MonoBehaviour {
         if (explodeTimer <= 0) {
             // Create 4 bullets in four directions to fire at the player
             for (int i = 0; i < 4; i++) {
-                // This local hides the component's gameObject only inside the loop; the Destroy
-                // below still removes the mine.
-                GameObject gameObject = Instantiate(bullet, transform.position, Quaternion.identity);
+                GameObject newBullet = Instantiate(bullet, transform.position, Quaternion.identity);
                 if (i == 0) {
                     // Shoot diagonally right and up
-                    gameObject.GetComponent<BulletBehavior>().xSpeed = bulletSpeed;
-                    gameObject.GetComponent<BulletBehavior>().ySpeed = bulletSpeed;
+                    newBullet.GetComponent<BulletBehavior>().xSpeed = bulletSpeed;
+                    newBullet.GetComponent<BulletBehavior>().ySpeed = bulletSpeed;
                 } else if (i == 1) {
                     // Shoot diagonally left and up
-                    gameObject.GetComponent<BulletBehavior>().xSpeed = -bulletSpeed;
-                    gameObject.GetComponent<BulletBehavior>().ySpeed = bulletSpeed;
+                    newBullet.GetComponent<BulletBehavior>().xSpeed = -bulletSpeed;
+                    newBullet.GetComponent<BulletBehavior>().ySpeed = bulletSpeed;
                 } else if (i == 2) {
                     // Shoot diagonally right and down
-                    gameObject.GetComponent<BulletBehavior>().xSpeed = bulletSpeed;
-                    gameObject.GetComponent<BulletBehavior>().ySpeed = -bulletSpeed;
+                    newBullet.GetComponent<BulletBehavior>().xSpeed = bulletSpeed;
+                    newBullet.GetComponent<BulletBehavior>().ySpeed = -bulletSpeed;
                 } else if (i == 3) {
                     // Shoot diagonally left and down
-                    gameObject.GetComponent<BulletBehavior>().xSpeed = -bulletSpeed;
-                    gameObject.GetComponent<BulletBehavior>().ySpeed = -bulletSpeed;
+                    newBullet.GetComponent<BulletBehavior>().xSpeed = -bulletSpeed;
+                    newBullet.GetComponent<BulletBehavior>().ySpeed = -bulletSpeed;
                 }
             }
 

@@ -90,31 +90,31 @@ public class EnemyExploder : MonoBehaviour {
             // Abs points the new direction away from the wall instead of flipping it, so a second
             // trigger on the same wall cannot send the enemy back into it. Position moves by the
             // original speeds, so those are turned along with the body's velocity.
-            Vector2 v = rb.velocity;
+            Vector2 newVelocity = rb.velocity;
             // Check the name of the boundry being collided with to determine wether to 
             //reverse the x or y value
             if (col.gameObject.name == "LeftBoundry") {
-                v.x = Mathf.Abs(v.x);
+                newVelocity.x = Mathf.Abs(newVelocity.x);
                 if (originalXSpeed < 0) {
                     originalXSpeed = Mathf.Abs(originalXSpeed);
                 }
             } else if (col.gameObject.name == "RightBoundry") {
-                v.x = Mathf.Abs(v.x) * -1;
+                newVelocity.x = Mathf.Abs(newVelocity.x) * -1;
                 if (originalXSpeed > 0) {
                     originalXSpeed = originalXSpeed * -1;
                 }
             } else if (col.gameObject.name == "TopBoundry") {
-                v.y = Mathf.Abs(v.y) * -1;
+                newVelocity.y = Mathf.Abs(newVelocity.y) * -1;
                 if (originalYSpeed > 0) {
                     originalYSpeed = originalYSpeed * -1;
                 }
             } else if (col.gameObject.name == "BottomBoundry") {
-                v.y = Mathf.Abs(v.y);
+                newVelocity.y = Mathf.Abs(newVelocity.y);
                 if (originalYSpeed < 0) {
                     originalYSpeed = Mathf.Abs(originalYSpeed);
                 }
             }
-            rb.velocity = v;
+            rb.velocity = newVelocity;
 
             // Wave and explosion hits are handled only once the enemy is inside the playfield,
             // because this check sits inside the enteredPlayfield block.
@@ -125,53 +125,52 @@ public class EnemyExploder : MonoBehaviour {
                     for (int i = 0; i < 4; i++) {
                         // Diagonal bullets move 3.5 on both axes, about 4.95 in total, faster than
                         // the 3.5 of the straight ones.
-                        GameObject gameObject = Instantiate(bullet, transform.position, Quaternion.identity);
+                        GameObject newBullet = Instantiate(bullet, transform.position, Quaternion.identity);
                         if (i == 0) {
                             // Shoot diagonally right and up
-                            gameObject.GetComponent<BulletBehavior>().xSpeed = bulletSpeed;
-                            gameObject.GetComponent<BulletBehavior>().ySpeed = bulletSpeed;
+                            newBullet.GetComponent<BulletBehavior>().xSpeed = bulletSpeed;
+                            newBullet.GetComponent<BulletBehavior>().ySpeed = bulletSpeed;
                         } else if (i == 1) {
                             // Shoot diagonally left and up
-                            gameObject.GetComponent<BulletBehavior>().xSpeed = -bulletSpeed;
-                            gameObject.GetComponent<BulletBehavior>().ySpeed = bulletSpeed;
+                            newBullet.GetComponent<BulletBehavior>().xSpeed = -bulletSpeed;
+                            newBullet.GetComponent<BulletBehavior>().ySpeed = bulletSpeed;
                         } else if (i == 2) {
                             // Shoot diagonally right and down
-                            gameObject.GetComponent<BulletBehavior>().xSpeed = bulletSpeed;
-                            gameObject.GetComponent<BulletBehavior>().ySpeed = -bulletSpeed;
+                            newBullet.GetComponent<BulletBehavior>().xSpeed = bulletSpeed;
+                            newBullet.GetComponent<BulletBehavior>().ySpeed = -bulletSpeed;
                         } else if (i == 3) {
                             // Shoot diagonally left and down
-                            gameObject.GetComponent<BulletBehavior>().xSpeed = -bulletSpeed;
-                            gameObject.GetComponent<BulletBehavior>().ySpeed = -bulletSpeed;
+                            newBullet.GetComponent<BulletBehavior>().xSpeed = -bulletSpeed;
+                            newBullet.GetComponent<BulletBehavior>().ySpeed = -bulletSpeed;
                         }
                     }
                 } else {
                     for (int i = 0; i < 4; i++) {
-                        GameObject gameObject = Instantiate(bullet, transform.position, Quaternion.identity);
+                        GameObject newBullet = Instantiate(bullet, transform.position, Quaternion.identity);
                         if (i == 0) {
                             // Shoot to the right
-                            gameObject.GetComponent<BulletBehavior>().xSpeed = bulletSpeed;
-                            gameObject.GetComponent<BulletBehavior>().ySpeed = 0;
+                            newBullet.GetComponent<BulletBehavior>().xSpeed = bulletSpeed;
+                            newBullet.GetComponent<BulletBehavior>().ySpeed = 0;
                         } else if (i == 1) {
                             // Shoot to the left
-                            gameObject.GetComponent<BulletBehavior>().xSpeed = -bulletSpeed;
-                            gameObject.GetComponent<BulletBehavior>().ySpeed = 0;
+                            newBullet.GetComponent<BulletBehavior>().xSpeed = -bulletSpeed;
+                            newBullet.GetComponent<BulletBehavior>().ySpeed = 0;
                         } else if (i == 2) {
                             // Shoot down
-                            gameObject.GetComponent<BulletBehavior>().xSpeed = 0;
-                            gameObject.GetComponent<BulletBehavior>().ySpeed = -bulletSpeed;
+                            newBullet.GetComponent<BulletBehavior>().xSpeed = 0;
+                            newBullet.GetComponent<BulletBehavior>().ySpeed = -bulletSpeed;
                         } else if (i == 3) {
                             // Shoot up
-                            gameObject.GetComponent<BulletBehavior>().xSpeed = 0;
-                            gameObject.GetComponent<BulletBehavior>().ySpeed = bulletSpeed;
+                            newBullet.GetComponent<BulletBehavior>().xSpeed = 0;
+                            newBullet.GetComponent<BulletBehavior>().ySpeed = bulletSpeed;
                         }
                     }
                 }
 
                 audioManager.GetComponent<PlayEnemySmallExplosionSound>().playSound = true;
-                // The bullet locals are scoped to the loops, so this removes the enemy itself.
                 Destroy(gameObject);
             }
-            rb.velocity = v;
+            rb.velocity = newVelocity;
         }
     }
 }

@@ -157,19 +157,19 @@ public class EnemyFourwayShooter : MonoBehaviour {
 
                         GetComponent<AnimationManager>().chargingAttack = false;
                         GetComponent<AnimationManager>().attacking = true;
-                        GameObject gameObject = Instantiate(bullet, transform.position, Quaternion.identity);
+                        GameObject newBullet = Instantiate(bullet, transform.position, Quaternion.identity);
                         if (i == 0) {
                             // Shoot to the right
-                            gameObject.GetComponent<BulletBehavior>().xSpeed = bulletSpeed;
+                            newBullet.GetComponent<BulletBehavior>().xSpeed = bulletSpeed;
                         } else if (i == 1) {
                             // Shoot to the left
-                            gameObject.GetComponent<BulletBehavior>().xSpeed = -bulletSpeed;
+                            newBullet.GetComponent<BulletBehavior>().xSpeed = -bulletSpeed;
                         } else if (i == 2) {
                             // Shoot up
-                            gameObject.GetComponent<BulletBehavior>().ySpeed = bulletSpeed;
+                            newBullet.GetComponent<BulletBehavior>().ySpeed = bulletSpeed;
                         } else if (i == 3) {
                             // Shoot down
-                            gameObject.GetComponent<BulletBehavior>().ySpeed = -bulletSpeed;
+                            newBullet.GetComponent<BulletBehavior>().ySpeed = -bulletSpeed;
                         }
 
                     }
@@ -197,31 +197,31 @@ public class EnemyFourwayShooter : MonoBehaviour {
             }
             // Abs points the speed away from the wall instead of flipping it, so a repeated
             // trigger on the same wall cannot turn the enemy back into it.
-            Vector2 v = rb.velocity;
+            Vector2 newVelocity = rb.velocity;
             // Check the name of the boundry being collided with to determine wether to 
             //reverse the x or y value
             if (col.gameObject.name == "LeftBoundry") {
-                v.x = Mathf.Abs(v.x);
+                newVelocity.x = Mathf.Abs(newVelocity.x);
                 if (originalXSpeed < 0) {
                     originalXSpeed = Mathf.Abs(originalXSpeed);
                 }
             } else if (col.gameObject.name == "RightBoundry") {
-                v.x = Mathf.Abs(v.x) * -1;
+                newVelocity.x = Mathf.Abs(newVelocity.x) * -1;
                 if (originalXSpeed > 0) {
                     originalXSpeed = originalXSpeed * -1;
                 }
             } else if (col.gameObject.name == "TopBoundry") {
-                v.y = Mathf.Abs(v.y) * -1;
+                newVelocity.y = Mathf.Abs(newVelocity.y) * -1;
                 if (originalYSpeed > 0) {
                     originalYSpeed = originalYSpeed * -1;
                 }
             } else if (col.gameObject.name == "BottomBoundry") {
-                v.y = Mathf.Abs(v.y);
+                newVelocity.y = Mathf.Abs(newVelocity.y);
                 if (originalYSpeed < 0) {
                     originalYSpeed = Mathf.Abs(originalYSpeed);
                 }
             }
-            rb.velocity = v;
+            rb.velocity = newVelocity;
         }
     }
 }

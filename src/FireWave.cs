@@ -52,46 +52,46 @@ public class FireWave : MonoBehaviour
                 moveVector.y = player.GetAxis("Fire Vertical");
 
                 // Positive y means down here, so x>0.5 and y>0.5 gives downRight.
-                Vector2 temp = new Vector2(moveVector.x, moveVector.y);
+                Vector2 fireInput = new Vector2(moveVector.x, moveVector.y);
                 // Diagonals are tested before straight directions, so a stick at (0.7, 0.7) fires
                 // diagonally rather than right or down.
-                if (temp.x < MAX_DIRECTION && temp.x > MIN_DIRECTION && temp.y > MIN_DIRECTION || temp.y < MAX_DIRECTION && temp.y > MIN_DIRECTION && temp.x > MIN_DIRECTION)
+                if (fireInput.x < MAX_DIRECTION && fireInput.x > MIN_DIRECTION && fireInput.y > MIN_DIRECTION || fireInput.y < MAX_DIRECTION && fireInput.y > MIN_DIRECTION && fireInput.x > MIN_DIRECTION)
                 {
                     // Clearing all flags first keeps at most one direction set per frame.
                     DeactivateAxis();
                     downRight = true;
                 }
-                else if (temp.x < MAX_DIRECTION && temp.x > MIN_DIRECTION && temp.y < -MIN_DIRECTION || temp.y > -MAX_DIRECTION && temp.y < -MIN_DIRECTION && temp.x > MIN_DIRECTION)
+                else if (fireInput.x < MAX_DIRECTION && fireInput.x > MIN_DIRECTION && fireInput.y < -MIN_DIRECTION || fireInput.y > -MAX_DIRECTION && fireInput.y < -MIN_DIRECTION && fireInput.x > MIN_DIRECTION)
                 {
                     DeactivateAxis();
                     upRight = true;
                 }
-                else if (temp.x > -MAX_DIRECTION && temp.x < -MIN_DIRECTION && temp.y < -MIN_DIRECTION || temp.y > -MAX_DIRECTION && temp.y < -MIN_DIRECTION && temp.x < -MIN_DIRECTION)
+                else if (fireInput.x > -MAX_DIRECTION && fireInput.x < -MIN_DIRECTION && fireInput.y < -MIN_DIRECTION || fireInput.y > -MAX_DIRECTION && fireInput.y < -MIN_DIRECTION && fireInput.x < -MIN_DIRECTION)
                 {
                     DeactivateAxis();
                     upLeft = true;
                 }
-                else if (temp.x > -MAX_DIRECTION && temp.x < -MIN_DIRECTION && temp.y > MIN_DIRECTION || temp.y < MAX_DIRECTION && temp.y > MIN_DIRECTION && temp.x < -MIN_DIRECTION)
+                else if (fireInput.x > -MAX_DIRECTION && fireInput.x < -MIN_DIRECTION && fireInput.y > MIN_DIRECTION || fireInput.y < MAX_DIRECTION && fireInput.y > MIN_DIRECTION && fireInput.x < -MIN_DIRECTION)
                 {
                     DeactivateAxis();
                     downLeft = true;
                 }
-                else if (temp.x <= -MAX_DIRECTION)
+                else if (fireInput.x <= -MAX_DIRECTION)
                 {
                     DeactivateAxis();
                     left = true;
                 }
-                else if (temp.x >= MAX_DIRECTION)
+                else if (fireInput.x >= MAX_DIRECTION)
                 {
                     DeactivateAxis();
                     right = true;
                 }
-                else if (temp.y >= MAX_DIRECTION)
+                else if (fireInput.y >= MAX_DIRECTION)
                 {
                     DeactivateAxis();
                     down = true;
                 }
-                else if (temp.y <= -MAX_DIRECTION)
+                else if (fireInput.y <= -MAX_DIRECTION)
                 {
                     DeactivateAxis();
                     up = true;

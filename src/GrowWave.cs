@@ -28,7 +28,7 @@ public class GrowWave : MonoBehaviour
     void Update()
     {
         // Works on a Vector2 copy; assigning it back at the end sets the z scale to 0.
-        Vector2 transform = this.transform.localScale;
+        Vector2 scale = this.transform.localScale;
 
         // player is found once in Start. Unity's == null becomes true after that object is
         // destroyed.
@@ -37,14 +37,14 @@ public class GrowWave : MonoBehaviour
             if (gameManager.GetComponent<TimeManager>().slowedDown)
             {
 
-                transform.x += normalGrowSpeed * (Time.deltaTime * slowTimeScale);
-                transform.y += normalGrowSpeed * (Time.deltaTime * slowTimeScale);
+                scale.x += normalGrowSpeed * (Time.deltaTime * slowTimeScale);
+                scale.y += normalGrowSpeed * (Time.deltaTime * slowTimeScale);
             }
             else
             {
 
-                transform.x += normalGrowSpeed * Time.deltaTime;
-                transform.y += normalGrowSpeed * Time.deltaTime;
+                scale.x += normalGrowSpeed * Time.deltaTime;
+                scale.y += normalGrowSpeed * Time.deltaTime;
             }
         }
         else if (player != null && gameManager.GetComponent<PowerUpManager>().biggerWaveEnabled)
@@ -54,13 +54,13 @@ public class GrowWave : MonoBehaviour
 
                 // Slow motion scales growth by 0.4. At 60 fps a speed of 1 adds 1 × 0.0167 × 0.4 ≈
                 // 0.0067 per frame.
-                transform.x += poweredUpSpeed * (Time.deltaTime * slowTimeScale);
-                transform.y += poweredUpSpeed * (Time.deltaTime * slowTimeScale);
+                scale.x += poweredUpSpeed * (Time.deltaTime * slowTimeScale);
+                scale.y += poweredUpSpeed * (Time.deltaTime * slowTimeScale);
             }
             else
             {
-                transform.x += poweredUpSpeed * Time.deltaTime;
-                transform.y += poweredUpSpeed * Time.deltaTime;
+                scale.x += poweredUpSpeed * Time.deltaTime;
+                scale.y += poweredUpSpeed * Time.deltaTime;
             }
         }
         // normal wave growth with player dead
@@ -68,12 +68,12 @@ public class GrowWave : MonoBehaviour
         {
 
             // Neither slowedDown nor the power-up is consulted here.
-            transform.x += normalGrowSpeed * Time.deltaTime;
-            transform.y += normalGrowSpeed * Time.deltaTime;
+            scale.x += normalGrowSpeed * Time.deltaTime;
+            scale.y += normalGrowSpeed * Time.deltaTime;
 
         }
 
-        this.transform.localScale = transform;
+        this.transform.localScale = scale;
 
     }
 }

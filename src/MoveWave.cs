@@ -38,7 +38,7 @@ public class MoveWave : MonoBehaviour
     {
         // A Vector2 copy of the position: with no flag set it is unchanged, and writing it back
         // sets z to 0.
-        Vector2 direction = this.transform.position;
+        Vector2 newPosition = this.transform.position;
 
         // Slow motion multiplies each step by 0.4; at 60 fps a straight step is 11.6 / 60 × 0.4 ≈
         // 0.077 units.
@@ -46,39 +46,39 @@ public class MoveWave : MonoBehaviour
         {
             if (up)
             {
-                direction.y += moveSpeed * (Time.deltaTime * slowTimeScale);
+                newPosition.y += moveSpeed * (Time.deltaTime * slowTimeScale);
             }
             else if (upRight)
             {
-                direction.x += diagSpeed * (Time.deltaTime * slowTimeScale);
-                direction.y += diagSpeed * (Time.deltaTime * slowTimeScale);
+                newPosition.x += diagSpeed * (Time.deltaTime * slowTimeScale);
+                newPosition.y += diagSpeed * (Time.deltaTime * slowTimeScale);
             }
             else if (right)
             {
-                direction.x += moveSpeed * (Time.deltaTime * slowTimeScale);
+                newPosition.x += moveSpeed * (Time.deltaTime * slowTimeScale);
             }
             else if (downRight)
             {
-                direction.x += diagSpeed * (Time.deltaTime * slowTimeScale);
-                direction.y -= diagSpeed * (Time.deltaTime * slowTimeScale);
+                newPosition.x += diagSpeed * (Time.deltaTime * slowTimeScale);
+                newPosition.y -= diagSpeed * (Time.deltaTime * slowTimeScale);
             }
             else if (down)
             {
-                direction.y -= moveSpeed * (Time.deltaTime * slowTimeScale);
+                newPosition.y -= moveSpeed * (Time.deltaTime * slowTimeScale);
             }
             else if (downLeft)
             {
-                direction.x -= diagSpeed * (Time.deltaTime * slowTimeScale);
-                direction.y -= diagSpeed * (Time.deltaTime * slowTimeScale);
+                newPosition.x -= diagSpeed * (Time.deltaTime * slowTimeScale);
+                newPosition.y -= diagSpeed * (Time.deltaTime * slowTimeScale);
             }
             else if (left)
             {
-                direction.x -= moveSpeed * (Time.deltaTime * slowTimeScale);
+                newPosition.x -= moveSpeed * (Time.deltaTime * slowTimeScale);
             }
             else if (upLeft)
             {
-                direction.x -= diagSpeed * (Time.deltaTime * slowTimeScale);
-                direction.y += diagSpeed * (Time.deltaTime * slowTimeScale);
+                newPosition.x -= diagSpeed * (Time.deltaTime * slowTimeScale);
+                newPosition.y += diagSpeed * (Time.deltaTime * slowTimeScale);
             }
         }
         else
@@ -87,43 +87,43 @@ public class MoveWave : MonoBehaviour
             // diagonal.
             if (up)
             {
-                direction.y += moveSpeed * Time.deltaTime;
+                newPosition.y += moveSpeed * Time.deltaTime;
             }
             else if (upRight)
             {
-                direction.x += diagSpeed * Time.deltaTime;
-                direction.y += diagSpeed * Time.deltaTime;
+                newPosition.x += diagSpeed * Time.deltaTime;
+                newPosition.y += diagSpeed * Time.deltaTime;
             }
             else if (right)
             {
-                direction.x += moveSpeed * Time.deltaTime;
+                newPosition.x += moveSpeed * Time.deltaTime;
             }
             else if (downRight)
             {
-                direction.x += diagSpeed * Time.deltaTime;
-                direction.y -= diagSpeed * Time.deltaTime;
+                newPosition.x += diagSpeed * Time.deltaTime;
+                newPosition.y -= diagSpeed * Time.deltaTime;
             }
             else if (down)
             {
-                direction.y -= moveSpeed * Time.deltaTime;
+                newPosition.y -= moveSpeed * Time.deltaTime;
             }
             else if (downLeft)
             {
-                direction.x -= diagSpeed * Time.deltaTime;
-                direction.y -= diagSpeed * Time.deltaTime;
+                newPosition.x -= diagSpeed * Time.deltaTime;
+                newPosition.y -= diagSpeed * Time.deltaTime;
             }
             else if (left)
             {
-                direction.x -= moveSpeed * Time.deltaTime;
+                newPosition.x -= moveSpeed * Time.deltaTime;
             }
             else if (upLeft)
             {
-                direction.x -= diagSpeed * Time.deltaTime;
-                direction.y += diagSpeed * Time.deltaTime;
+                newPosition.x -= diagSpeed * Time.deltaTime;
+                newPosition.y += diagSpeed * Time.deltaTime;
             }
         }
 
-        this.transform.Translate(moveSpeed * direction.normalized * Time.deltaTime);
-        this.transform.position = direction;
+        this.transform.Translate(moveSpeed * newPosition.normalized * Time.deltaTime);
+        this.transform.position = newPosition;
     }
 }

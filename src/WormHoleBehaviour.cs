@@ -61,7 +61,7 @@ public class WormHoleBehaviour : MonoBehaviour {
 	}
 
 	void MoveWarp(){
-		Vector2 temp = transform.position;
+		Vector2 newPosition = transform.position;
 
 		// Both branches run the same state machine. The slowed branch scales every step by
 		// slowTimeScale, so 0.4 makes the wormhole travel at 40% speed and turn at 40% of the
@@ -71,10 +71,10 @@ public class WormHoleBehaviour : MonoBehaviour {
 			// +1.6 takes 3.2 seconds at normal time, and the wormhole coasts past the target while
 			// turning.
 			if(movingLeft && transform.position.x >= leftTarget && moveSpeed < 0){
-				temp.x += moveSpeed * (Time.deltaTime * slowTimeScale);
+				newPosition.x += moveSpeed * (Time.deltaTime * slowTimeScale);
 			}else if(movingLeft && moveSpeed < MAX_MOVE_SPEED){
 				moveSpeed += 1f * (Time.deltaTime * slowTimeScale);
-				temp.x += moveSpeed * (Time.deltaTime * slowTimeScale);
+				newPosition.x += moveSpeed * (Time.deltaTime * slowTimeScale);
 			}else if(movingLeft && moveSpeed >= MAX_MOVE_SPEED){
 				moveSpeed = MAX_MOVE_SPEED;
 				movingLeft = false;
@@ -84,10 +84,10 @@ public class WormHoleBehaviour : MonoBehaviour {
 			// Because movingLeft may have just flipped to movingRight above, both checks can run
 			// in the same frame. The order of these blocks therefore matters.
 			if(movingRight && transform.position.x <= rightTarget && moveSpeed > 0){
-				temp.x += moveSpeed * (Time.deltaTime * slowTimeScale);
+				newPosition.x += moveSpeed * (Time.deltaTime * slowTimeScale);
 			}else if(movingRight && moveSpeed > -MAX_MOVE_SPEED){
 				moveSpeed -= 1f * (Time.deltaTime * slowTimeScale);
-				temp.x += moveSpeed * (Time.deltaTime * slowTimeScale);
+				newPosition.x += moveSpeed * (Time.deltaTime * slowTimeScale);
 			}else if(movingRight && moveSpeed <= -MAX_MOVE_SPEED){
 				moveSpeed = -MAX_MOVE_SPEED;
 				movingRight = false;
@@ -95,10 +95,10 @@ public class WormHoleBehaviour : MonoBehaviour {
 			}
 
 			if(movingDown && transform.position.y >= downTarget && moveSpeed < 0){
-				temp.y += moveSpeed * (Time.deltaTime * slowTimeScale);
+				newPosition.y += moveSpeed * (Time.deltaTime * slowTimeScale);
 			}else if(movingDown && moveSpeed < MAX_MOVE_SPEED){
 				moveSpeed += 1f * (Time.deltaTime * slowTimeScale);
-				temp.y += moveSpeed * (Time.deltaTime * slowTimeScale);
+				newPosition.y += moveSpeed * (Time.deltaTime * slowTimeScale);
 			}else if(movingDown && moveSpeed >= MAX_MOVE_SPEED){
 				moveSpeed = MAX_MOVE_SPEED;
 				movingDown = false;
@@ -106,10 +106,10 @@ public class WormHoleBehaviour : MonoBehaviour {
 			}
 
 			if(movingUp && transform.position.y <= upTarget && moveSpeed > 0){
-				temp.y += moveSpeed * (Time.deltaTime * slowTimeScale);
+				newPosition.y += moveSpeed * (Time.deltaTime * slowTimeScale);
 			}else if(movingUp && moveSpeed > -MAX_MOVE_SPEED){
 				moveSpeed -= 1f * (Time.deltaTime * slowTimeScale);
-				temp.y += moveSpeed * (Time.deltaTime * slowTimeScale);
+				newPosition.y += moveSpeed * (Time.deltaTime * slowTimeScale);
 			}else if(movingUp && moveSpeed <= -MAX_MOVE_SPEED){
 				moveSpeed = -MAX_MOVE_SPEED;
 				movingDown = true;
@@ -117,10 +117,10 @@ public class WormHoleBehaviour : MonoBehaviour {
 			}
 		}else{
 			if(movingLeft && transform.position.x >= leftTarget && moveSpeed < 0){
-				temp.x += moveSpeed * Time.deltaTime;
+				newPosition.x += moveSpeed * Time.deltaTime;
 			}else if(movingLeft && moveSpeed < MAX_MOVE_SPEED){
 				moveSpeed += 1f * Time.deltaTime;
-				temp.x += moveSpeed * Time.deltaTime;
+				newPosition.x += moveSpeed * Time.deltaTime;
 			}else if(movingLeft && moveSpeed >= MAX_MOVE_SPEED){
 				moveSpeed = MAX_MOVE_SPEED;
 				movingLeft = false;
@@ -128,10 +128,10 @@ public class WormHoleBehaviour : MonoBehaviour {
 			}
 
 			if(movingRight && transform.position.x <= rightTarget && moveSpeed > 0){
-				temp.x += moveSpeed * Time.deltaTime;
+				newPosition.x += moveSpeed * Time.deltaTime;
 			}else if(movingRight && moveSpeed > -MAX_MOVE_SPEED){
 				moveSpeed -= 1f * Time.deltaTime;
-				temp.x += moveSpeed * Time.deltaTime;
+				newPosition.x += moveSpeed * Time.deltaTime;
 			}else if(movingRight && moveSpeed <= -MAX_MOVE_SPEED){
 				moveSpeed = -MAX_MOVE_SPEED;
 				movingRight = false;
@@ -139,10 +139,10 @@ public class WormHoleBehaviour : MonoBehaviour {
 			}
 
 			if(movingDown && transform.position.y >= downTarget && moveSpeed < 0){
-				temp.y += moveSpeed * Time.deltaTime;
+				newPosition.y += moveSpeed * Time.deltaTime;
 			}else if(movingDown && moveSpeed < MAX_MOVE_SPEED){
 				moveSpeed += 1f * Time.deltaTime;
-				temp.y += moveSpeed * Time.deltaTime;
+				newPosition.y += moveSpeed * Time.deltaTime;
 			}else if(movingDown && moveSpeed >= MAX_MOVE_SPEED){
 				moveSpeed = MAX_MOVE_SPEED;
 				movingDown = false;
@@ -150,10 +150,10 @@ public class WormHoleBehaviour : MonoBehaviour {
 			}
 
 			if(movingUp && transform.position.y <= upTarget && moveSpeed > 0){
-				temp.y += moveSpeed * Time.deltaTime;
+				newPosition.y += moveSpeed * Time.deltaTime;
 			}else if(movingUp && moveSpeed > -MAX_MOVE_SPEED){
 				moveSpeed -= 1f * Time.deltaTime;
-				temp.y += moveSpeed * Time.deltaTime;
+				newPosition.y += moveSpeed * Time.deltaTime;
 			}else if(movingUp && moveSpeed <= -MAX_MOVE_SPEED){
 				moveSpeed = -MAX_MOVE_SPEED;
 				movingDown = true;
@@ -163,7 +163,7 @@ public class WormHoleBehaviour : MonoBehaviour {
 
 		// Only x or y changes, so a wormhole with no direction flag set never moves even when
 		// movingWarp is true.
-		transform.position = temp;
+		transform.position = newPosition;
 	}
 
 	/// <summary>
