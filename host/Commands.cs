@@ -32,7 +32,7 @@ public static class Commands
             case "release": InputDevice.Release(rest); break;
             case "axis": InputDevice.SetAxis(head, Number(last)); break;
             case "joystick": InputDevice.joystickCount = int.Parse(rest); break;
-            case "key": Engine.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), rest)); break;
+            case "key": Engine.PressKey(Enum.Parse<KeyCode>(rest)); break;
             case "click": GameObject.Find(rest).GetComponent<Button>().onClick.Invoke(); break;
             // A new value calls onValueChanged, as in Unity.
             case "slider": GameObject.Find(head).GetComponent<Slider>().value = Number(last); break;

@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 
 public class AssignWaveNumber : MonoBehaviour
 {
-    private new GameObject gameManager;
+    private GameObject gameManager;
 
     public int waveNumber;
 

@@ -60,21 +60,21 @@ public class EnemyDeathChaser : MonoBehaviour {
         for (int i = 0; i < 8; i++) {
             GameObject pebble = Instantiate(debris, transform.position, Quaternion.identity);
             if (i == 0) {
-                pebble.GetComponent<Rigidbody2D>().AddForce(new Vector2((float)0.01, 0));
+                pebble.GetComponent<Rigidbody2D>().AddForce(new Vector2(0.01f, 0));
             } else if (i == 1) {
-                pebble.GetComponent<Rigidbody2D>().AddForce(new Vector2(0, (float)0.01));
+                pebble.GetComponent<Rigidbody2D>().AddForce(new Vector2(0, 0.01f));
             } else if (i == 2) {
-                pebble.GetComponent<Rigidbody2D>().AddForce(new Vector2(0, (float)-0.01));
+                pebble.GetComponent<Rigidbody2D>().AddForce(new Vector2(0, -0.01f));
             } else if (i == 3) {
-                pebble.GetComponent<Rigidbody2D>().AddForce(new Vector2((float)-0.01, 0));
+                pebble.GetComponent<Rigidbody2D>().AddForce(new Vector2(-0.01f, 0));
             } else if (i == 4) {
-                pebble.GetComponent<Rigidbody2D>().AddForce(new Vector2((float)-0.0125, (float)0.0125));
+                pebble.GetComponent<Rigidbody2D>().AddForce(new Vector2(-0.0125f, 0.0125f));
             } else if (i == 5) {
-                pebble.GetComponent<Rigidbody2D>().AddForce(new Vector2((float)0.0125, (float)-0.0125));
+                pebble.GetComponent<Rigidbody2D>().AddForce(new Vector2(0.0125f, -0.0125f));
             } else if (i == 6) {
-                pebble.GetComponent<Rigidbody2D>().AddForce(new Vector2((float)0.0125, (float)0.0125));
+                pebble.GetComponent<Rigidbody2D>().AddForce(new Vector2(0.0125f, 0.0125f));
             } else if (i == 7) {
-                pebble.GetComponent<Rigidbody2D>().AddForce(new Vector2((float)-0.0125, (float)-0.0125));
+                pebble.GetComponent<Rigidbody2D>().AddForce(new Vector2(-0.0125f, -0.0125f));
             }
         }
         Destroy(gameObject);

@@ -177,7 +177,7 @@ public class EnemyRandomShooter : MonoBehaviour {
 
                 float tempXSpeed = 0;
                 float tempYSpeed = 0;
-                GameObject tempBullet = (GameObject)Instantiate(bullet, transform.position, Quaternion.Euler(0, 0, 0));
+                GameObject tempBullet = Instantiate(bullet, transform.position, Quaternion.Euler(0, 0, 0));
                 // Both speeds start at 0, so the loop runs at least once and repeats until both
                 // magnitudes exceed 0.5.
                 while (tempXSpeed <= BULLET_SPEED_BOUNDS && tempXSpeed >= -BULLET_SPEED_BOUNDS || tempYSpeed <= BULLET_SPEED_BOUNDS && tempYSpeed >= -BULLET_SPEED_BOUNDS) {

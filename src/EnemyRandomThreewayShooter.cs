@@ -171,7 +171,7 @@ public class EnemyRandomThreewayShooter : MonoBehaviour
                 {
                     float tempXSpeed = 0;
                     float tempYSpeed = 0;
-                    GameObject tempBullet = (GameObject)Instantiate(bullet, transform.position, Quaternion.Euler(0, 0, 0));
+                    GameObject tempBullet = Instantiate(bullet, transform.position, Quaternion.Euler(0, 0, 0));
                     // Starting both speeds at 0 forces at least one draw; it repeats until both
                     // magnitudes exceed 0.5.
                     while (tempXSpeed <= BULLET_SPEED_BOUNDS && tempXSpeed >= -BULLET_SPEED_BOUNDS || tempYSpeed <= BULLET_SPEED_BOUNDS && tempYSpeed >= -BULLET_SPEED_BOUNDS) {

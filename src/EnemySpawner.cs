@@ -140,7 +140,7 @@ public class EnemySpawner : MonoBehaviour
                     // lower it, or the cap fills for good.
                     gameManager.GetComponent<SpawnedCounter>().count++;
                     audioManager.GetComponent<PlayEnemyLayingSpawnSound>().playSound = true;
-                    GameObject tempSpawn = (GameObject)Instantiate(spawn, transform.position, Quaternion.Euler(0, 0, 0));
+                    Instantiate(spawn, transform.position, Quaternion.Euler(0, 0, 0));
                     spawnTimer = Random.Range(MIN_SPAWN_TIME, MAX_SPAWN_TIME);
                 }
             }

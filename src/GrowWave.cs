@@ -10,9 +10,9 @@ public class GrowWave : MonoBehaviour
     private float normalGrowSpeed = 0.5f;
     private float poweredUpSpeed = 1f;
     private float slowTimeScale = 0.4f;
-    private new GameObject gameManager;
-    private new GameObject player;
-    private new GameObject audioManager;
+    private GameObject gameManager;
+    private GameObject player;
+    private GameObject audioManager;
 
     // Use this for initialization
     void Start()

@@ -45,7 +45,7 @@ public class KillPlayer : MonoBehaviour
                     //Instantiate Debris
                     for (int i = 0; i < 5; i++)
                     {
-                        GameObject tempDebris = Instantiate(debris, transform.position, Quaternion.identity);
+                        Instantiate(debris, transform.position, Quaternion.identity);
                     }
 
                     // Every object tagged PowerUp in the scene is destroyed on death, not only the

@@ -44,8 +44,7 @@ public class MovePlayer : MonoBehaviour {
         moveVector.x = player.GetAxis("Move Horizontal");
         moveVector.y = player.GetAxis("Move Vertical");
 
-        Vector2 temp = new Vector2(moveVector.x, moveVector.y);
         // Velocity is the raw axis times 8, so a diagonal input of (1,1) moves at about 11.3.
-        rb.velocity = temp * moveSpeed;
+        rb.velocity = new Vector2(moveVector.x, moveVector.y) * moveSpeed;
     }
 }

@@ -20,7 +20,7 @@ public class MoveWave : MonoBehaviour
     public bool upLeft;
 
     private float slowTimeScale = 0.4f;
-    private new GameObject gameManager;
+    private GameObject gameManager;
     private const float DIAG_OFFSET = 0.7071f; // 1 / sqrt(2)
     private float diagSpeed;
 

@@ -9,7 +9,7 @@ public class PlayExplosionSound : MonoBehaviour
 {
     public AudioSource smallExplosion;
     public AudioSource bigExplosion;
-    private new GameObject player;
+    private GameObject player;
 
     // Start is called before the first frame update
     void Start()

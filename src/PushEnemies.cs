@@ -198,10 +198,7 @@ public class PushEnemies : MonoBehaviour
     /// </summary>
     private void HitClusterSpawn(Collider2D col)
     {
-        var waveNumber = gameObject.GetComponent<AssignWaveNumber>().waveNumber;
-        var firstWaveNumber = col.gameObject.GetComponent<EnemyClusterSpawn>().firstWaveNumber;
-
-        if (waveNumber != firstWaveNumber)
+        if (gameObject.GetComponent<AssignWaveNumber>().waveNumber != col.gameObject.GetComponent<EnemyClusterSpawn>().firstWaveNumber)
         {
             // Set before the direction is checked. It is set even when no direction flag is true.
             col.gameObject.GetComponent<EnemyClusterSpawn>().hitByWave = true;

@@ -21,7 +21,7 @@ public class ThrowProjectilesAfterDeath : MonoBehaviour
     private Color color;
     private int nextColour;
     private bool beenHit = false;
-    private new GameObject gameManager;
+    private GameObject gameManager;
 
     // Start is called before the first frame update
     void Start()

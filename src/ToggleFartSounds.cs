@@ -9,8 +9,7 @@ public class ToggleFartSounds : MonoBehaviour
     void Start()
     {
         // Missing key defaults to 1, so fart sounds start enabled on first run.
-        int tempInt = PlayerPrefs.GetInt("Farts On", 1);
-        if (tempInt == 1)
+        if (PlayerPrefs.GetInt("Farts On", 1) == 1)
         {
             CrossData.fartsOn = true;
             fartsToggle.isOn = true;

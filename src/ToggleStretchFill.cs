@@ -9,8 +9,7 @@ public class ToggleStretchFill : MonoBehaviour
     void Start()
     {
         // Missing key defaults to 1, so stretch-fill starts enabled on first run.
-        int tempInt = PlayerPrefs.GetInt("Stretch On", 1);
-        if (tempInt == 1)
+        if (PlayerPrefs.GetInt("Stretch On", 1) == 1)
         {
             CrossData.stretchOn = true;
             stretchToggle.isOn = true;
