@@ -37,8 +37,8 @@ public class CheckSpawnSpot : MonoBehaviour {
 			// Levels 0-4, 15-19, 30-34 and 45-50 keep only a 2x2 square around the centre clear.
 			if (gameManager.GetComponent<SpawnEnemy>().levelNumber <= 4 || (gameManager.GetComponent<SpawnEnemy>().levelNumber >= 15 && gameManager.GetComponent<SpawnEnemy>().levelNumber <= 19) || (gameManager.GetComponent<SpawnEnemy>().levelNumber >= 30 && gameManager.GetComponent<SpawnEnemy>().levelNumber <= 34) || (gameManager.GetComponent<SpawnEnemy>().levelNumber >= 45 && gameManager.GetComponent<SpawnEnemy>().levelNumber <= 50)) {
 				do {
-					xPos = Random.Range(-12.8f, X_LIMIT);
-                    yPos = Random.Range(-5.8f, Y_LIMIT);
+					xPos = Random.Range(-X_LIMIT, X_LIMIT);
+                    yPos = Random.Range(-Y_LIMIT, Y_LIMIT);
 					// Any point outside the centre square is accepted; a point inside it is
 					// redrawn, since the loop condition yPos < 1 holds for every y inside the
 					// square.
@@ -49,8 +49,8 @@ public class CheckSpawnSpot : MonoBehaviour {
 			}
 			else if ((gameManager.GetComponent<SpawnEnemy>().levelNumber >= 5 && gameManager.GetComponent<SpawnEnemy>().levelNumber <= 9) || (gameManager.GetComponent<SpawnEnemy>().levelNumber >= 20 && gameManager.GetComponent<SpawnEnemy>().levelNumber <= 24) || (gameManager.GetComponent<SpawnEnemy>().levelNumber >= 35 && gameManager.GetComponent<SpawnEnemy>().levelNumber <= 39)) {
 				do {
-					xPos = Random.Range(-12.8f, X_LIMIT);
-                    yPos = Random.Range(-5.8f, Y_LIMIT);
+					xPos = Random.Range(-X_LIMIT, X_LIMIT);
+                    yPos = Random.Range(-Y_LIMIT, Y_LIMIT);
 					// Same rule with a wider 8.5x8.5 centre square for levels 5-9, 20-24 and
 					// 35-39.
 					if (xPos <= -4.25f || xPos >= 4.25f || yPos <= -4.25f) {
@@ -62,8 +62,8 @@ public class CheckSpawnSpot : MonoBehaviour {
 				// Levels 10-14, 25-29 and 40-44 reject the centre square plus four wall blocks
 				// left, right, below and above it.
 				do { //makes x and y positions outside of walls and not within spawn radius
-					xPos = Random.Range(-12.8f, X_LIMIT);
-                    yPos = Random.Range(-5.8f, Y_LIMIT);
+					xPos = Random.Range(-X_LIMIT, X_LIMIT);
+                    yPos = Random.Range(-Y_LIMIT, Y_LIMIT);
 				} while ((xPos > -1f && xPos < 1f && yPos > -1f && yPos < 1f) || (xPos > -11.25f && xPos < -6.3f && yPos > -2.4f && yPos < 2.4f) || (xPos < 11.25f && xPos > 6.3f && yPos > -2.4f && yPos < 2.4f) || (xPos < 2.4f && xPos > -2.4f && yPos > -6.6f && yPos < -1.9f) || (xPos < 2.4f && xPos > -2.4f && yPos > 1.9f && yPos < 6.6f));
 			}
 			Vector2 pos = transform.position;

@@ -14,7 +14,7 @@ public class EnemyFourwayShooter : MonoBehaviour {
     private GameObject gameManager;
 
     //Pause before firing variables
-    private float pauseTimer = 0.75f;
+    private float pauseTimer = MAX_PAUSE_TIME;
     private const float MAX_PAUSE_TIME = 0.75f;
     private const float SECOND_THIRD_SHOT_PAUSE = 0.3f;
 
@@ -22,7 +22,7 @@ public class EnemyFourwayShooter : MonoBehaviour {
     private int shotCount = 0;
 
     // Shot timer variables
-    private float shotTimer = 5f;
+    private float shotTimer = MAX_SHOT_TIME;
     private const float MIN_SHOT_TIME = 2f;
     private const float MAX_SHOT_TIME = 5f;
 

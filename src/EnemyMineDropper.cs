@@ -17,7 +17,7 @@ public class EnemyMineDropper : MonoBehaviour {
     private const float MAX_PAUSE_TIME = 1.0f;
 
     //Mine drop timer variables
-    private float dropTimer = 8f;
+    private float dropTimer = MAX_DROP_TIME;
     private const float MIN_DROP_TIME = 3f;
     private const float MAX_DROP_TIME = 8f;
 

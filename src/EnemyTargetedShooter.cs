@@ -34,8 +34,8 @@ public class EnemyTargetedShooter : MonoBehaviour
 
     //EXTRA
     private float bulletSpeed = 2.5f;
-    private float pauseTimer = 1;
-    private float shotTimer = 6;
+    private float pauseTimer = MAX_PAUSE_TIME;
+    private float shotTimer = MAX_SHOT_TIME;
     private float slowTimeScale = .4f;
 
 
@@ -53,7 +53,7 @@ public class EnemyTargetedShooter : MonoBehaviour
 
         //These loops are necessary just in case the enemy randomly gets speeds too close to 0, and the randomizer after a change wont do
         //ANYTHING because it's not high enough.
-        while ((xSpeed > -0.5f && xSpeed < 0.5f) || (ySpeed > -0.5f && ySpeed < 0.5f))
+        while ((xSpeed > -MIN_SPEED && xSpeed < MIN_SPEED) || (ySpeed > -MIN_SPEED && ySpeed < MIN_SPEED))
         {
             xSpeed = Random.Range(-MAX_SPEED, MAX_SPEED);
             ySpeed = Random.Range(-MAX_SPEED, MAX_SPEED);

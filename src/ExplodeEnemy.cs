@@ -71,7 +71,7 @@ public class ExplodeEnemy : MonoBehaviour {
 
                 //sets the explosion's worth score to one more than what the counter for that explosion is
                 //this one gets one more point, because it has a base explosion worth of 1 as well.
-                thisExplosion.GetComponent<ExplosionWorth>().pointWorth = gameManager.GetComponent<ExplosionManager>().explosionNumber[explosionID] + 1;
+                thisExplosion.GetComponent<ExplosionWorth>().pointWorth = gameManager.GetComponent<ExplosionManager>().explosionNumber[explosionID] + ROAMER_SCORE_INCREMENT;
 
                 //sets the counter to that worth score (which is one higher than it was)
                 gameManager.GetComponent<ExplosionManager>().explosionNumber[explosionID] = thisExplosion.GetComponent<ExplosionWorth>().pointWorth;

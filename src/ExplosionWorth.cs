@@ -21,7 +21,7 @@ public class ExplosionWorth : MonoBehaviour {
         bombMeter = GameObject.FindGameObjectWithTag("BombMeter");
         // Integer division: for example a worth of 25 adds 1 to the meter, and anything under 16
         // adds nothing.
-        bombMeter.GetComponent<BombMeterManager>().comboIncrement = pointWorth / 16;
+        bombMeter.GetComponent<BombMeterManager>().comboIncrement = pointWorth / BOMB_METER_OFFSET;
 	}
 
     // Update is called once per frame

@@ -8,7 +8,7 @@ public class LevelMine : MonoBehaviour {
 
     //PRIVATE
     private GameObject player;
-    private float timeToActive = 3;
+    private float timeToActive = MAX_TIMER;
     private float alphaChangeSpeed = 3f;
     private Color tempColor;
     private bool goingUp;

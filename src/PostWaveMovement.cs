@@ -26,7 +26,7 @@ public class PostWaveMovement : MonoBehaviour
     public bool hasWarped;
     private Color tempColor;
     private const float ALPHA_DECREMENT = 8.0f;
-    private float lastWarpedTimer = 0.1f;
+    private float lastWarpedTimer = MAX_WARPED_TIMER;
 
     public float postWarpX;
     public float postWarpY;
@@ -42,9 +42,8 @@ public class PostWaveMovement : MonoBehaviour
     void Start()
     {
         gameManager = GameObject.FindGameObjectWithTag("GameManager");
-        // Equal to SPEED_DECREASE times DIAG_OFFSET, so each axis slows by about 0.7071 of the
-        // straight rate while moving diagonally.
-        diagSpeed = 1.9622025f;
+        // Each axis slows by about 0.7071 of the straight rate while moving diagonally.
+        diagSpeed = SPEED_DECREASE * DIAG_OFFSET;
     }
 
     void Update()

@@ -14,7 +14,7 @@ public class RespawnPlayer : MonoBehaviour
     const int BUMPER_LEVEL_D1 = 39;
     const float MAX_TIMER = 3.0f;
 
-    float respawnTimer = 3f;
+    float respawnTimer = MAX_TIMER;
 	
 	void Start ()
     {

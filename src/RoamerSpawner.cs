@@ -12,10 +12,10 @@ public class RoamerSpawner : MonoBehaviour
     GameObject nextSpawnedRoamer;
 
     /// <summary>
-    /// The first group waits the full 15 seconds; every later wait is drawn fresh from the
+    /// The first group waits the full HIGH_TIMER; every later wait is drawn fresh from the
     /// LOW_TIMER to HIGH_TIMER range.
     /// </summary>
-    float timer = 15f;
+    float timer = HIGH_TIMER;
 
     float smallGroupSpawnOffset = 1.25f;
     float largeGroupSpawnOffset = 2.5f;

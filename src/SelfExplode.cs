@@ -8,7 +8,7 @@ public class SelfExplode : MonoBehaviour {
     GameObject gameManager;
     public bool currentlyExploding;
     GameObject selfExplosion;
-    float explosionPower = 23f;
+    float explosionPower = MIN_EXPLOSION_POWER;
     const float MIN_EXPLOSION_POWER = 23f;
     const float MAX_EXPLOSION_POWER = 33f;
     public bool poweredUp;
