@@ -113,7 +113,5 @@ public class ESL_LeaderboardUI : MonoBehaviour
     public enum LeaderboardFilter
     {
         Global,
-        Friends,
-        SteamUser,
     }
 }

@@ -48,18 +48,13 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider;
-        public Vector2 point;
         public float distance;
-        public Transform transform => collider != null ? collider.transform : null;
         public static implicit operator bool(RaycastHit2D hit) => hit.collider != null;
     }
 
     public struct LayerMask
     {
         static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
-        public int value;
-        public static implicit operator int(LayerMask m) => m.value;
-        public static implicit operator LayerMask(int v) => new LayerMask { value = v };
 
         /// <summary>Layer names the project uses get the next free index on first use.</summary>
         public static int NameToLayer(string name)
@@ -109,7 +104,7 @@ namespace UnityEngine
                     }
                     if (miss || enter > exit) continue;
                 }
-                if (enter < best.distance) best = new RaycastHit2D { collider = c, distance = enter, point = origin + direction.normalized * enter };
+                if (enter < best.distance) best = new RaycastHit2D { collider = c, distance = enter };
             }
             return best.collider == null ? default : best;
         }

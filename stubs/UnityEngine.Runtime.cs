@@ -5,6 +5,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using UnityEngine.Events;
 
 namespace UnityEngine
 {
@@ -46,7 +47,7 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) => Engine.keyFrame == Time.frameCount && Engine.keyDown == key;
     }
 
-    public enum EventType { MouseDown, MouseUp, KeyDown = 4, KeyUp, Repaint = 7, Layout }
+    public enum EventType { KeyDown = 4, KeyUp, Repaint = 7 }
 
     public class Event
     {
@@ -180,7 +181,7 @@ namespace UnityEngine
         public float length { get; set; } = 1;
     }
 
-    /// <summary>No audio output: Play and PlayOneShot record the clip's name in Engine.sounds.</summary>
+    /// <summary>No audio output: Play records the clip's name in Engine.sounds.</summary>
     public class AudioSource : Behaviour
     {
         float startedAt, pausedAt;
@@ -237,15 +238,19 @@ namespace UnityEngine.U2D
     }
 }
 
-namespace UnityEngine.UI
+namespace UnityEngine.Events
 {
-    /// <summary>A listener list, as Unity's UnityEvent.</summary>
-    public class UIEvent<T>
+    /// <summary>A listener list.</summary>
+    public class UnityEvent<T>
     {
         readonly List<Action<T>> listeners = new List<Action<T>>();
         public void AddListener(Action<T> a) => listeners.Add(a);
         public void Invoke(T value) { foreach (var a in listeners.ToList()) a(value); }
     }
+}
+
+namespace UnityEngine.UI
+{
 
     public class ButtonClickedEvent
     {
@@ -275,7 +280,7 @@ namespace UnityEngine.UI
         float current;
         public float minValue { get; set; }
         public float maxValue { get; set; } = 1;
-        public UIEvent<float> onValueChanged { get; } = new UIEvent<float>();
+        public UnityEvent<float> onValueChanged { get; } = new UnityEvent<float>();
         public float value
         {
             get => current;
@@ -289,20 +294,8 @@ namespace UnityEngine.UI
         }
     }
 
-    /// <summary>Setting isOn to a new value invokes onValueChanged, as in Unity.</summary>
     public class Toggle : Behaviour
     {
-        bool on = true;
-        public UIEvent<bool> onValueChanged { get; } = new UIEvent<bool>();
-        public bool isOn
-        {
-            get => on;
-            set
-            {
-                if (value == on) return;
-                on = value;
-                onValueChanged.Invoke(value);
-            }
-        }
+        public bool isOn { get; set; } = true;
     }
 }
